@@ -1,0 +1,59 @@
+using Assets.Scripts.Behaviour;
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using Assets.Scripts.Model;
+using Assets.Scripts.Service.Tracking;
+using Package.TranslationCenter.Scripts.Runtime;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+namespace Assets.Scripts.Controller.Game
+{
+    /// <summary>
+    /// Buys a return to the last checkpoint, restores the car there and resumes the race.
+    /// </summary>
+    public class CheckPointCommand : EventCommand
+    {
+        [Inject] public IGameModel gameModel { get; set; }
+        [Inject] public IVehicleModel vehicleModel { get; set; }
+        [Inject] public ILevelModel levelModel { get; set; }
+        [Inject] public IScreenModel screenModel { get; set; }
+        [Inject] public ITrackingService trackingService { get; set; }
+
+        public override void Execute()
+        {            
+            // Tracking is sent first, so it is recorded even if a later step throws.
+            trackingService.Purchase(ProductType.Checkpoint.ToString(), CurrencyType.Coin.ToString(), gameModel.CheckPointPrice);
+            trackingService.Event(ProductType.Checkpoint.ToString(), levelModel.CurrentLevelIndex.ToString());
+            
+            // LastCheckPoint must be set beforehand; it is cleared below, so a second call with no
+            // new checkpoint throws.
+            vehicleModel.Vehicle.transform.position = gameModel.LastCheckPoint.position;
+            vehicleModel.Vehicle.transform.eulerAngles = gameModel.LastCheckPoint.eulerAngles;
+            // Child 1 is switched back on and the last child removed; Destroy only takes effect at
+            // the end of the frame.
+            vehicleModel.Vehicle.transform.GetChild(1).gameObject.SetActive(true);
+            Object.Destroy(vehicleModel.Vehicle.transform.GetChild(vehicleModel.Vehicle.transform.childCount - 1).gameObject);
+            vehicleModel.Vehicle.SetActive(true);
+            
+            gameModel.LastCheckPoint = null;
+            // The race timer goes back to the time stored with the checkpoint.
+            gameModel.CurrentTime = gameModel.CheckPointTime;
+            
+            SuccessCameraController successCam = Camera.main.GetComponent<SuccessCameraController>();
+            successCam.enabled = false;
+            
+            VehicleCameraController vehCam = Camera.main.gameObject.GetComponent<VehicleCameraController>();
+            // Places the camera 10 units behind the level start point and 10 up. A start at
+            // (0,0,0) facing +z gives (0,10,-10).
+            Vector3 target = levelModel.LevelView.StartPoint.position + levelModel.LevelView.StartPoint.forward * -10;
+            target.y += 10;
+            vehCam.transform.position = target;
+            vehCam.transform.LookAt(levelModel.LevelView.StartPoint.position);
+            vehCam.enabled = true;
+            
+            screenModel.HUDCounter = true;
+            dispatcher.Dispatch(ScreenEvent.ChangeScreen, GameElement.HudScreen);
+        }
+    }
+}

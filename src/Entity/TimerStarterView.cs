@@ -1,0 +1,47 @@
+using JetBrains.Annotations;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.mediation.impl;
+using UnityEngine;
+
+namespace Assets.Scripts.Entity
+{
+    using Event;
+
+    /// <summary>
+    /// Trigger that starts the lap timer once per instance.
+    /// </summary>
+    public class TimerStarterView : View
+    {
+        private bool reached;
+
+        #region Properties
+
+        [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+        public IEventDispatcher dispatcher { get; set; }
+
+        #endregion
+
+        /// <summary>
+        /// Unity calls this only when the collider is a trigger. Objects not tagged "Player" are
+        /// ignored.
+        /// </summary>
+        [UsedImplicitly]
+        private void OnTriggerEnter(Collider other)
+        {
+            if (!other.CompareTag("Player"))
+            {
+                return;
+            }
+
+            if (reached)
+            {
+                return;
+            }
+
+            // Set before dispatching and never reset, so re-entering never restarts the timer.
+            reached = true;
+            dispatcher.Dispatch(GameEvent.StartTime);
+        }
+    }
+}

@@ -1,0 +1,223 @@
+namespace Assets.Scripts.Model 
+{
+    using EVP;
+    using System;
+    using System.Linq;
+    using System.Collections.Generic;
+    using strange.extensions.context.api;
+    using strange.extensions.dispatcher.eventdispatcher.api;
+    using UnityEngine.Advertisements;
+    using Assets.Scripts.Enum;
+    using UnityEngine;
+    using Assets.Scripts.Model.Vo;
+    using Assets.Scripts.Event;
+
+    /// <summary>
+    /// Catalogue of vehicle definitions kept both in load order and by id; the first vehicle added
+    /// becomes current.
+    /// </summary>
+    public class VehicleModel : IVehicleModel 
+    {
+        List<VehicleVo> _list;
+        Dictionary<int, VehicleVo> _map;
+
+        [Inject(ContextKeys.CONTEXT_DISPATCHER)]
+        public IEventDispatcher dispatcher
+        {
+            get;
+            set;
+        }
+
+        public VehicleVo CurrentVehicle
+        {
+            get;
+            private set;
+        }
+
+        /// <summary>
+        /// Freezes the spawned vehicle: the controller and audio are disabled and the Rigidbody is
+        /// made kinematic so physics stop moving it.
+        /// </summary>
+        public void Disable()
+        {
+            var c = Vehicle.GetComponent<VehicleController>();
+            c.enabled = false;
+            Vehicle.GetComponent<Rigidbody>().isKinematic = true;
+            var a = Vehicle.GetComponent<VehicleAudio>();
+            a.enabled = false;
+        }
+
+        public void Enable()
+        {
+            var c = Vehicle.GetComponent<VehicleController>();
+            c.enabled = true;
+            Vehicle.GetComponent<Rigidbody>().isKinematic = false;
+            var a = Vehicle.GetComponent<VehicleAudio>();
+            a.enabled = true;
+        }
+
+        /// <summary>
+        /// Throws if no vehicle is current yet. An unknown id sets CurrentVehicle to null and still
+        /// dispatches VehicleChanged.
+        /// </summary>
+        public void SetById(int id)
+        {
+            if (CurrentVehicle.Id == id) return;
+            CurrentVehicle = GetVehicleById(id);
+            dispatcher.Dispatch(GameEvent.VehicleChanged);
+        }
+
+        /// <summary>
+        /// Wraps from the first vehicle to the last; with one vehicle nothing changes and no event
+        /// fires.
+        /// </summary>
+        public void PreVehicle()
+        {
+            var index = _list.IndexOf(CurrentVehicle);
+
+            index--;
+            if(index < 0)
+            {
+                index = _list.Count -1;
+            }
+
+            if(CurrentVehicle != _list[index])
+            {
+                CurrentVehicle = _list[index];
+                dispatcher.Dispatch(GameEvent.VehicleChanged);
+            }
+        }
+
+        /// <summary>
+        /// Wraps from the last vehicle back to the first.
+        /// </summary>
+        public void NextVehicle()
+        {
+            var index = _list.IndexOf(CurrentVehicle);
+
+            index++;
+            if(_list.Count - 1 < index)
+            {
+                index = 0;
+            }
+
+            if(CurrentVehicle != _list[index])
+            {
+                CurrentVehicle = _list[index];
+                dispatcher.Dispatch(GameEvent.VehicleChanged);
+            }
+        }
+
+        public void AddVehicle(VehicleVo vehicle)
+        {
+            if(_map.ContainsKey(vehicle.Id)) 
+            {
+                Debug.LogWarning("Vehicle already added with id :" + vehicle.Id);
+                return;
+            }
+
+            _map.Add(vehicle.Id, vehicle);
+            _list.Add(vehicle);
+
+            if(CurrentVehicle == null)
+            {
+                CurrentVehicle = vehicle;
+            }
+        }
+
+        /// <summary>
+        /// Reads the value at position equal to the number of UpgradeType names from the last
+        /// vehicle's list, e.g. 3 types reads index 3, which is the fourth entry.
+        /// </summary>
+        public float UpgradeMaxValueByType(UpgradeType type)
+        {
+            return _list.Last().UpdrageMap[type].PropertyValues[0].List[Enum.GetNames(typeof(UpgradeType)).Length];
+        }
+
+        public float CurrentVehicleUpgradeBaseValueByType(UpgradeType type)
+        {
+            return CurrentVehicle.UpdrageMap[type].PropertyValues[0].List[0];
+        }
+
+        public float CurrentVehicleUpgradeValueByType(UpgradeType type, VehicleStateVo status)
+        {
+            // Index is the vehicle's upgrade level for this type, so level 0 equals the base
+            // value.
+            return CurrentVehicle.UpdrageMap[type].PropertyValues[0].List[status.Updrages[type]];
+        }
+
+        public GameObject Vehicle {
+            get;
+            set;
+        }
+
+        public CameraMode CameraMode
+        {
+            get;
+            set;
+        }
+
+        public void SetCamera(CameraMode mode) 
+        {
+            // Expects a VehicleCameraController on the main camera; Driver mode needs a child
+            // named "FPView" on the vehicle.
+            var c = Camera.main.gameObject.GetComponent<VehicleCameraController>();
+            var v = Vehicle.GetComponent<VehicleController>();
+
+            switch(mode) 
+            {
+                case CameraMode.Follow:
+                    c.mode = VehicleCameraController.Mode.SmoothFollow;
+                    c.smoothFollow.distance = 9f;
+                    c.smoothFollow.height = 5f;
+                    c.smoothFollow.viewHeightRatio = 0.5f;
+                    c.target = Vehicle.transform;
+
+                    break;
+
+                case CameraMode.Top:
+                    c.mode = VehicleCameraController.Mode.SmoothFollow;
+                    c.smoothFollow.distance = 8f;
+                    c.smoothFollow.height = 20f;
+                    c.smoothFollow.viewHeightRatio = 0f;
+                    c.target = Vehicle.transform;
+
+                    break;
+
+                case CameraMode.Driver:
+                    c.mode = VehicleCameraController.Mode.AttachTo;
+                    c.attachTo.attachTarget = v.transform.FindChild("FPView");
+
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// The private setter does nothing; the count always comes from the list.
+        /// </summary>
+        public int Count 
+        { 
+            get 
+            {
+                return _list.Count;
+            } 
+            private set 
+            {
+
+            }
+        }
+
+        public VehicleVo GetVehicleById(int id)
+        {
+            return _map.ContainsKey(id) ? _map[id] : null;
+        }
+
+        [PostConstruct]
+        public void OnPostConstruct()
+        {
+            _list = new List<VehicleVo>();
+            _map = new Dictionary<int, VehicleVo>();
+            CameraMode = CameraMode.Follow;
+        }
+    }
+}

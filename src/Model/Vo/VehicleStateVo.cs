@@ -1,0 +1,98 @@
+namespace Assets.Scripts.Model.Vo
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Assets.Scripts.Config;
+    using Assets.Scripts.Enum;
+    using UnityEngine;
+
+    /// <summary>
+    /// Saved per-vehicle state; FuelPrice is recomputed from FuelPercent on every assignment.
+    /// </summary>
+    [Serializable]
+    public class VehicleStateVo
+    {
+        int _fuelPercent;
+
+        public VehicleStateVo()
+        {
+            
+        }
+
+        /// <summary>
+        /// New vehicles start with a full tank and level 0 for Brakes, Engine and Tires.
+        /// </summary>
+        public VehicleStateVo(int id)
+        {
+            FuelPercent = 100;
+            Id = id;
+            Updrages = new Dictionary<UpgradeType, int>
+            {
+                {UpgradeType.Brakes, 0},
+                {UpgradeType.Engine, 0},
+                {UpgradeType.Tires, 0}
+            };
+        }
+
+        public int Id
+        {
+            get;
+            private set;
+        }
+
+        public int FuelPercent
+        {
+            get 
+            {
+                return _fuelPercent;
+            }
+
+            set 
+            {
+                // Out-of-range values are clamped to 0..100. Above 100 the price becomes the full
+                // fuel price; for a full tank of exactly 100 the in-range formula gives 0.
+                if (value > 100) 
+                {
+                    FuelPrice = (int)GameConfig.FuelPrice;
+                    _fuelPercent = 100;
+                } 
+                else if(value < 0) 
+                {
+                    FuelPrice = 0;
+                    _fuelPercent = 0;
+                } 
+                else 
+                {
+                    // Price of refilling the missing part, e.g. at 30 percent with a price of 200:
+                    // 200 / 100 * 70 = 140.
+                    FuelPrice = (int)(GameConfig.FuelPrice / 100 * (100 - value));
+                    _fuelPercent = value;
+                }
+            }
+        }
+
+        public int FuelPrice
+        {
+            get;
+            private set;
+        }
+
+        /// <summary>
+        /// Level 3 is treated as the maximum; true while any upgrade is below it.
+        /// </summary>
+        public bool Upgradable
+        {
+            get
+            {
+                return Updrages.Any(pair => pair.Value != 3);
+            }
+        }
+
+        public Dictionary<UpgradeType, int> Updrages
+        {
+            get;
+            set;
+        }
+    }
+}

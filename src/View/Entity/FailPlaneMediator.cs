@@ -1,0 +1,91 @@
+namespace Assets.Scripts.View.Entity
+{
+    using Assets.Scripts.Enum;
+    using Assets.Scripts.Event;
+    using Assets.Scripts.Model;
+    using EVP;
+    using strange.extensions.mediation.impl;
+    using UnityEngine;
+
+    public class FailPlaneMediator : EventMediator
+    {
+        private GameObject _explosion;
+        private GameObject _explosionTemplate;
+
+        [Inject]
+        public FailPlane view { get; set; }
+
+        [Inject]
+        public IVehicleModel vehicleModel { get; set; }
+
+        [Inject]
+        public IGameModel gameModel { get; set; }
+
+        public override void OnRegister()
+        {
+
+            // The listener is added before the resource check, so falls are still reported even
+            // when no explosion can be created.
+            view.dispatcher.AddListener(FailPlane.ResultEvent, OnResult);
+
+            _explosionTemplate = Resources.Load<GameObject>("Explosion");
+
+            if (_explosionTemplate == null)
+            {
+                Debug.LogError("Explosion not found in resources.");
+                return;
+            }
+
+            _explosion = Instantiate(_explosionTemplate);
+        }
+
+        /// <summary>
+        /// Falls after the level has ended or failed are ignored, but every trigger entry while
+        /// playing schedules another Wait.
+        /// </summary>
+        private void OnResult()
+        {
+            if (gameModel.State != GameState.Playing)
+            {
+                return;
+            }
+
+            Invoke("Wait", 1);
+        }
+
+        /// <summary>
+        /// Hides the vehicle's second child, freezes the camera and plays the explosion at the car,
+        /// then fails one second later.
+        /// </summary>
+        public void Wait()
+        {
+            vehicleModel.Vehicle.transform.GetChild(1).gameObject.SetActive(false);
+            Camera.main.gameObject.GetComponent<VehicleCameraController>().enabled = false;
+
+            // Parenting keeps the explosion moving with the vehicle until the vehicle is
+            // deactivated.
+            _explosion.transform.SetParent(vehicleModel.Vehicle.transform);
+            _explosion.transform.position = vehicleModel.Vehicle.transform.position;
+
+            var particleSystemList = _explosion.GetComponent<ParticleSystem>();
+            particleSystemList.Play();
+
+            dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Explosion);
+            Invoke("Finish", 1);
+        }
+
+        public void Finish()
+        {
+            vehicleModel.Vehicle.SetActive(false);
+            dispatcher.Dispatch(GameEvent.Failed, FailType.Fall);
+        }
+
+        public override void OnRemove()
+        {
+            _explosion = null;
+            _explosionTemplate = null;
+
+            view.dispatcher.RemoveListener(FailPlane.ResultEvent, OnResult);
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using Assets.Scripts.Enum;
+using Assets.Scripts.Event;
+using Assets.Scripts.Model;
+using Assets.Scripts.Model.Vo;
+using JetBrains.Annotations;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.mediation.impl;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.Scripts.View.Menu.Garage
+{
+	/// <summary>
+	/// Paint shop view; it shows a paged grid of colours from ColorList, PageItemCount swatches per
+	/// page.
+	/// </summary>
+	public class PaintShopView : EventView
+	{
+		public RectTransform ContentContainer;
+		public GameObject PaintButton;
+		public int PageCount { get; set; }
+		
+		private int _pageIndex;
+		public Color[] ColorList;
+
+		public int PageItemCount = 6;
+
+		[UsedImplicitly]
+		protected override void Start()
+		{
+			base.Start();
+			// The division is an integer division, so the rounding up has no effect: 13 colours
+			// over 6 per page gives 2 pages, not 3.
+			PageCount = Mathf.CeilToInt(ColorList.Length / PageItemCount);
+		}
+
+		/// <summary>
+		/// A positive swipe delta turns to the previous page; zero or a negative delta turns to the
+		/// next page.
+		/// </summary>
+		private void OnSwipe(float delta)
+		{
+			if (delta > 0)
+			{
+				OnPreClick();
+			}
+			else
+			{
+				OnNextClick();
+			}
+		}
+
+		public void SetPage(int index)
+		{
+			_pageIndex = index;
+			// Swatches are filled in order from the page's first colour index; page 1 with 6 per
+			// page starts at colour 6.
+			var start = _pageIndex*PageItemCount;
+			foreach (Transform t in ContentContainer.transform)
+			{
+				t.GetChild(0).GetComponent<Image>().color = ColorList[start];
+				start ++;
+			}
+		}
+
+		public void OnPreClick()
+		{
+			dispatcher.Dispatch(PaintShopEvent.PlaySound);
+			var index = _pageIndex;
+			index--;
+			if (index < 0)
+			{
+				// Going back from the first page wraps around to the last page.
+				index = PageCount - 1;
+			}
+			SetPage(index);
+		}
+
+		public void OnNextClick()
+		{
+			dispatcher.Dispatch(PaintShopEvent.PlaySound);
+			var index = _pageIndex;
+			index ++;
+			if (PageCount == index)
+			{
+				index = 0;
+			}
+			SetPage(index);
+		}
+
+		public void OnPaintClick()
+		{
+			dispatcher.Dispatch(PaintShopEvent.Paint);
+		}
+
+		public void OnChangeColor(int index)
+		{
+			// The absolute colour index is the page start plus the swatch index; page 2, swatch 3
+			// gives colour 15.
+			var realIndex = _pageIndex*PageItemCount;
+			realIndex += index;
+			dispatcher.Dispatch(PaintShopEvent.ChangeColor, ColorList[realIndex]);
+		}
+	}
+}
