@@ -7,7 +7,7 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using Assets.Scripts.Controller.Init;
 using Assets.Scripts.Model;
-using Assets.Scripts.View.Manager;
+using Assets.Scripts.Manager;
 using Assets.Scripts.Controller.Load;
 using Assets.Scripts.Event;
 using Assets.Scripts.Controller.Game;
@@ -17,6 +17,12 @@ using Assets.Scripts.View.End;
 using Assets.Scripts.View.Game.Control;
 using UnityEngine;
 using Assets.Scripts.Controller.Ad;
+using Assets.Scripts.Controller.Base;
+using Assets.Scripts.Model.Reward;
+using Assets.Scripts.Service.Ad;
+using Assets.Scripts.Service.BackEnd;
+using Assets.Scripts.Service.NetConnection;
+using QuitCommand = Assets.Scripts.Controller.Base.QuitCommand;
 
 namespace Assets.Scripts.Config
 {
@@ -63,12 +69,14 @@ namespace Assets.Scripts.Config
             injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton().CrossContext();
             injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton().CrossContext();
+            injectionBinder.Bind<IRewardModel>().To<RewardModel>().ToSingleton().CrossContext();
 
             // services
             injectionBinder.Bind<ITrackingService>().To<TrackingService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IAdService>().To<AdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IInHouseAdService>().To<InHouseAdService>().ToSingleton().CrossContext();
             injectionBinder.Bind<IBackEndService>().To<BackEndService>().ToSingleton().CrossContext();
+            injectionBinder.Bind<INetConnectionService>().To<NetConnectionService>().ToSingleton().CrossContext();
 
             // mediations base
             mediationBinder.Bind<ScreenManager>().To<ScreenManagerMediator>();
@@ -119,6 +127,7 @@ namespace Assets.Scripts.Config
                 .To<InitMainCommand>()
                 .Once();
 
+            commandBinder.Bind(BackEndEvent.LoggedIn).To<LoggedInCommand>();
             commandBinder.Bind(GameEvent.LoadCar).To<LoadCarCommand>();
             commandBinder.Bind(GameEvent.LoadLevel).To<LoadLevelCommand>();
             commandBinder.Bind(GameEvent.LoadGarage).To<LoadGarageCommand>();

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Behaviour;
+using Assets.Scripts.Util;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
@@ -8,6 +8,7 @@ using JetBrains.Annotations;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
+using EVP;
 using UnityEngine;
 
 namespace Assets.Scripts.Entity

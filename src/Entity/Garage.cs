@@ -1,7 +1,6 @@
-using Assets.Scripts.Behaviour;
+using Assets.Scripts.Util;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
-using Assets.Scripts.Service.Ad.Enums;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;

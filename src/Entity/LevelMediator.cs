@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Assets.Scripts.Behaviour;
+using Assets.Scripts.Util;
 using Assets.Scripts.Config;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;

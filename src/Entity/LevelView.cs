@@ -6,9 +6,7 @@ namespace Assets.Scripts.Entity
   /// <summary>
   /// Start and finish transforms set in the scene. LevelMediator publishes this view to levelModel.
   /// </summary>
-  public class LevelView : EventView
+  public class LevelView : Assets.Scripts.View.Entity.LevelView
   {
-    public Transform StartPoint;
-    public Transform FinishPoint;
   }
 }

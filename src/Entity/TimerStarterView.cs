@@ -11,7 +11,7 @@ namespace Assets.Scripts.Entity
     /// <summary>
     /// Trigger that starts the lap timer once per instance.
     /// </summary>
-    public class TimerStarterView : View
+    public class TimerStarterView : strange.extensions.mediation.impl.View
     {
         private bool reached;
 

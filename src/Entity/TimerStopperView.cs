@@ -11,7 +11,7 @@ namespace Assets.Scripts.Entity
     /// <summary>
     /// Trigger that stops the lap timer once per instance.
     /// </summary>
-    public class TimerStopperView : View
+    public class TimerStopperView : strange.extensions.mediation.impl.View
     {
         private bool reached;
 

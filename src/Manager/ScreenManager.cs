@@ -1,4 +1,3 @@
-using Assets.Scripts.Common;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -5,6 +5,7 @@ using UnityEngine;
 using strange.extensions.context.api;
 using UnityEngine.SceneManagement;
 using AssetBundles;
+using strange.extensions.context.impl;
 using strange.extensions.mediation.impl;
 using System;
 using System.IO;
@@ -204,6 +205,8 @@ namespace Assets.Scripts.Model
 
         public bool CarLoaded { get; set; }
         public bool GarageLoaded { get; set; }
+
+        public bool LevelLoading { get; set; }
 
         public GameElement AfterGarageLoadedScreen { get; set; }
 

@@ -138,6 +138,14 @@ namespace Assets.Scripts.Model
 
         public Sprite Sprite { get; set; }
 
+        public Canvas Canvas { get; set; }
+
+        public PanelName PanelName { get; set; }
+
+        public bool FirstLevel { get; set; }
+
+        public bool HUDCounter { get; set; }
+
         /// <summary>
         /// Used as the default callback so OnConfirm and OnCancel are never left null by these
         /// methods.

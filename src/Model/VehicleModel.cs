@@ -6,7 +6,6 @@ namespace Assets.Scripts.Model
     using System.Collections.Generic;
     using strange.extensions.context.api;
     using strange.extensions.dispatcher.eventdispatcher.api;
-    using UnityEngine.Advertisements;
     using Assets.Scripts.Enum;
     using UnityEngine;
     using Assets.Scripts.Model.Vo;
@@ -211,6 +210,23 @@ namespace Assets.Scripts.Model
         {
             return _map.ContainsKey(id) ? _map[id] : null;
         }
+
+        /// <summary>
+        /// Adds every vehicle of Resources/Data/name, with its upgrade map built from its list.
+        /// </summary>
+        public void LoadData(string name)
+        {
+            foreach (var vehicle in XmlData.Load<VehicleVo>(name, "Vehicle"))
+            {
+                foreach (var upgrade in vehicle.UpdrageList)
+                {
+                    vehicle.UpdrageMap[upgrade.Type] = upgrade;
+                }
+                AddVehicle(vehicle);
+            }
+        }
+
+        public Color Color { get; set; }
 
         [PostConstruct]
         public void OnPostConstruct()

@@ -1,6 +1,5 @@
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model;
-using Package.TranslationCenter.Scripts.Runtime;
 using strange.extensions.command.impl;
 using UnityEngine;
 

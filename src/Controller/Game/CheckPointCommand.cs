@@ -1,10 +1,10 @@
-using Assets.Scripts.Behaviour;
+using Assets.Scripts.Util;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.Tracking;
-using Package.TranslationCenter.Scripts.Runtime;
 using strange.extensions.command.impl;
+using EVP;
 using UnityEngine;
 
 namespace Assets.Scripts.Controller.Game

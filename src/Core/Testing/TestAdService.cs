@@ -1,5 +1,4 @@
-using Assets.Scripts.Service.Ad.Enums;
-using Assets.Scripts.Service.Ad.Interfaces;
+using Assets.Scripts.Service;
 
 namespace Assets.Scripts.Core.Testing
 {
@@ -37,5 +36,17 @@ namespace Assets.Scripts.Core.Testing
         public string InterstitialZoneId { get; set; }
         
         public void Init() { }
+
+        /// <summary>
+        /// Always false, so callers take their no-connection path.
+        /// </summary>
+        public bool HasConnection { get { return false; } }
+
+        public void TestConnection() { }
+
+        public bool ShowRewardBasedVideo()
+        {
+            return false;
+        }
     }
 }

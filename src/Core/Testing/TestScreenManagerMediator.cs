@@ -4,7 +4,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Manager;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.Tracking;
-using Package.TranslationCenter.Scripts.Runtime;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Assets.Scripts.Model;
 using Assets.Scripts.Service;
 using Assets.Scripts.Service.BackEnd;
 using Assets.Scripts.Service.Social;
-using Package.TranslationCenter.Scripts.Runtime;
 using strange.extensions.context.api;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;

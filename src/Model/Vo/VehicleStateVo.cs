@@ -89,6 +89,15 @@ namespace Assets.Scripts.Model.Vo
             }
         }
 
+        /// <summary>
+        /// Paint colour, as text.
+        /// </summary>
+        public string Color
+        {
+            get;
+            set;
+        }
+
         public Dictionary<UpgradeType, int> Updrages
         {
             get;

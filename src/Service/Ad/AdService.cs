@@ -1,5 +1,5 @@
 using Assets.Scripts.Service.Ad.Adapters;
-using Assets.Scripts.Service.Ad.Enums;
+using Assets.Scripts.Event;
 using Assets.Scripts.Service.Ad.Interfaces;
 using Assets.Scripts.Service.NetConnection;
 using Assets.Scripts.Service.Tracking;
@@ -136,6 +136,21 @@ namespace Assets.Scripts.Service.Ad {
 		public void Close()
 		{
 			_closed = true;
+		}
+
+		public bool HasConnection
+		{
+			get { return netConnectionService.Available; }
+		}
+
+		public void TestConnection()
+		{
+			netConnectionService.Check();
+		}
+
+		public bool ShowRewardBasedVideo()
+		{
+			return ShowRewardBasedVideo(AdShowType.Now);
 		}
 
 		public bool ShowRewardBasedVideo(AdShowType type)

@@ -4,6 +4,7 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Config;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using Assets.Scripts.Util;
 using EVP;

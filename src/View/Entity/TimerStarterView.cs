@@ -10,7 +10,7 @@ namespace Assets.Scripts.View.Entity
     /// <summary>
     /// Starts the lap timer the first time an object tagged Player enters this trigger.
     /// </summary>
-    public class TimerStarterView : View
+    public class TimerStarterView : strange.extensions.mediation.impl.View
     {
         [Inject(ContextKeys.CONTEXT_DISPATCHER)]
         public IEventDispatcher dispatcher { get; set; }

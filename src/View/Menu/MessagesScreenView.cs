@@ -8,7 +8,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Enum;
 using Assets.Scripts.Model.Message;
 using Assets.Scripts.Service.BackEnd;
-using Database.LitJson;
 
 namespace Assets.Scripts.View.Menu
 {

@@ -2,6 +2,7 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using EVP;
+using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

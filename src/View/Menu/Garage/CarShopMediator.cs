@@ -4,7 +4,6 @@ using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Reward;
 using Assets.Scripts.Model.Vo;
-using Assets.Scripts.Service.Ad.Enums;
 using Assets.Scripts.Service.NetConnection;
 using Assets.Scripts.Service.Ad;
 using Assets.Scripts.Service.Tracking;

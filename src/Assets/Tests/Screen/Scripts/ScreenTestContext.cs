@@ -1,4 +1,4 @@
-using Assets.Scripts.Component.Mediation;
+using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service;
 using Assets.Scripts.View.Base;

@@ -2,7 +2,6 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Vo;
-using Assets.Scripts.Service.Ad.Enums;
 using Assets.Scripts.Service.Tracking;
 using JetBrains.Annotations;
 using SmartLocalization;

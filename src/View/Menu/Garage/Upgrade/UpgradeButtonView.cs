@@ -90,7 +90,7 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			// The sprite path and the title key are built from the enum name, so renaming an
 			// UpgradeType needs matching resources and localization keys.
 			Picture.sprite = Resources.Load<Sprite>("GUI/Sprites/upgradeType" + Type);
-			Title.gameObject.GetComponent<Assets.Scripts.Core.UI.Translate>().SetKey("Upgrade" + Type + "Title");
+			Title.gameObject.GetComponent<Assets.Scripts.Util.Translate>().SetKey("Upgrade" + Type + "Title");
 		}
 
 		public void OnUpgradeClick()

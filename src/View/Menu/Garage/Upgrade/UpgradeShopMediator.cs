@@ -33,8 +33,8 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
                 return;
             }
             view.dispatcher.AddListener(UpgradeShopEvent.Back, OnBack);
-            dispatcher.AddListener(Service.Ad.Enums.AdEvent.AdClosed, OnAdClosed);
-            dispatcher.AddListener(Service.Ad.Enums.AdEvent.AdOpening, OnAdOpening);
+            dispatcher.AddListener(Event.AdEvent.AdClosed, OnAdClosed);
+            dispatcher.AddListener(Event.AdEvent.AdOpening, OnAdOpening);
         }
 
         [UsedImplicitly]
@@ -76,8 +76,8 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
         public override void OnRemove()
         {
             view.dispatcher.RemoveListener(UpgradeShopEvent.Back, OnBack);
-            dispatcher.RemoveListener(Service.Ad.Enums.AdEvent.AdClosed, OnAdClosed);
-            dispatcher.RemoveListener(Service.Ad.Enums.AdEvent.AdOpening, OnAdOpening);
+            dispatcher.RemoveListener(Event.AdEvent.AdClosed, OnAdClosed);
+            dispatcher.RemoveListener(Event.AdEvent.AdOpening, OnAdOpening);
         }
     }
 }

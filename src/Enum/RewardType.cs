@@ -1,0 +1,10 @@
+namespace Assets.Scripts.Enum
+{
+    /// <summary>
+    /// What a rewarded ad pays.
+    /// </summary>
+    public enum RewardType
+    {
+        Coin
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Service.BackEnd
+{
+    public enum BackEndEvent
+    {
+        LoggedIn,
+        Logout,
+        DataReady
+    }
+}
