@@ -3,7 +3,7 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Service.NetConnection;
-using Assets.Scripts.Service.Tracking;
+using Assets.Scripts.Service;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;

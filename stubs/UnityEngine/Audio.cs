@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public sealed class AudioSource : Behaviour
     {
-        [SerializeField] bool m_Loop;
-        public bool loop { get => m_Loop; set => m_Loop = value; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Debug.Log("AudioSource " + Path() + " Play"); }
         public void Stop() { isPlaying = false; Debug.Log("AudioSource " + Path() + " Stop"); }

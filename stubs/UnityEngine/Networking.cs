@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     public sealed class AssetBundle : Object
     {
-        public bool unloaded { get; private set; }
-        public void Unload(bool unloadAllLoadedObjects) => unloaded = true;
+        public void Unload(bool unloadAllLoadedObjects) { }
 
         internal static AssetBundle Load(string url, out string error)
         {
@@ -30,7 +29,6 @@ namespace UnityEngine
         public string url { get; }
         public string error { get; }
         public AssetBundle assetBundle { get; }
-        public bool isDone => true;
         public void Dispose() { }
     }
 }

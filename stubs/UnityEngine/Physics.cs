@@ -12,10 +12,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         [SerializeField] bool m_Enabled = true;
-        [SerializeField] bool m_IsTrigger;
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
     }
 
     public class CapsuleCollider : Collider { }

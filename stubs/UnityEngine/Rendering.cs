@@ -19,11 +19,7 @@ namespace UnityEngine
         public static void SetupCurrent(Camera cur) => current = cur;
     }
 
-    public sealed class LensFlare : Behaviour
-    {
-        public float brightness = 1;
-        public Color color = Color.white;
-    }
+    public sealed class LensFlare : Behaviour { }
 
     public class Texture : Object { }
     public sealed class Texture2D : Texture { }
@@ -69,7 +65,6 @@ namespace UnityEngine
             get => m_Materials.Length > 0 ? m_Materials[0] : null;
             set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
         }
-        public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
         // The first read gives the renderer its own copies of its materials.
         public Material[] materials
         {
@@ -104,9 +99,8 @@ namespace UnityEngine
     {
         public WrapMode wrapMode;
         public bool isPlaying { get; private set; }
-        public string lastPlayed { get; private set; }
-        public bool Play() { isPlaying = true; lastPlayed = ""; return true; }
-        public bool Play(string animation) { isPlaying = true; lastPlayed = animation; return true; }
+        public bool Play() { isPlaying = true; return true; }
+        public bool Play(string animation) { isPlaying = true; return true; }
         public void Stop() => isPlaying = false;
     }
 

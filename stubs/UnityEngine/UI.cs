@@ -18,11 +18,10 @@ namespace UnityEngine
     // Plain stored layout values; rect is sizeDelta around a centered pivot.
     public class RectTransform : Transform
     {
-        [SerializeField] Vector2 m_SizeDelta, m_OffsetMin, m_OffsetMax, m_AnchoredPosition;
+        [SerializeField] Vector2 m_SizeDelta, m_OffsetMin, m_OffsetMax;
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
         public Vector2 offsetMin { get => m_OffsetMin; set => m_OffsetMin = value; }
         public Vector2 offsetMax { get => m_OffsetMax; set => m_OffsetMax = value; }
-        public Vector2 anchoredPosition { get => m_AnchoredPosition; set => m_AnchoredPosition = value; }
         public Rect rect => new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y);
     }
 
@@ -53,7 +52,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] protected string m_Text = "";
         [SerializeField] int m_FontSize = 14, m_MinSize = 10, m_MaxSize = 40;
-        public Text() { m_Color = Color.black; }
         public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
         public int fontSize { get => m_FontSize; set => m_FontSize = value; }
         public int resizeTextMinSize { get => m_MinSize; set => m_MinSize = value; }

@@ -3,7 +3,7 @@ using Assets.Scripts.Enum;
 using Assets.Scripts.Event;
 using Assets.Scripts.Model;
 using Assets.Scripts.Model.Reward;
-using Assets.Scripts.Service.Ad.Interfaces;
+using Assets.Scripts.Service;
 using Assets.Scripts.Service.NetConnection;
 using strange.extensions.command.impl;
 using UnityEngine;
