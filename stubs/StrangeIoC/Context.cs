@@ -111,7 +111,7 @@ namespace strange.extensions.context.impl
 		/// Picks a started view's context: a ContextView among its parents, else the newest context with a
 		/// mediation binding for its type, else the first context; then mediates it there.
 		/// </summary>
-		internal static void Register(View v)
+		internal static void Register(View v, bool mediate)
 		{
 			Context c = null;
 			for (Transform t = v.transform; t != null && c == null; t = t.parent)
@@ -122,7 +122,10 @@ namespace strange.extensions.context.impl
 			for (int i = contexts.Count - 1; c == null && i >= 0; i--)
 				if (contexts[i].mediationBinder.Has(v.GetType())) c = contexts[i];
 			c ??= firstContext;
-			c?.mediationBinder.Mediate(v);
+			if (c == null) return;
+			if (mediate) { c.mediationBinder.Mediate(v); return; }
+			c.injectionBinder.Inject(v);
+			v.injected = true;
 		}
 	}
 

@@ -23,11 +23,14 @@ namespace strange.extensions.mediation.impl
 		internal Context context;
 		internal readonly List<Mediator> mediators = new List<Mediator>();
 
-		protected virtual void Awake() { }
+		internal bool injected;
+
+		/// <summary>Injected as it wakes (its dispatcher is ready for its parent's mediator); mediated when it starts.</summary>
+		protected virtual void Awake() { Context.Register(this, false); }
 
 		protected virtual void Start()
 		{
-			if (context == null) Context.Register(this);
+			if (context == null) Context.Register(this, true);
 		}
 
 		protected virtual void OnDestroy()
@@ -82,7 +85,7 @@ namespace strange.extensions.mediation.impl
 		internal void Mediate(View v)
 		{
 			v.context = ctx;
-			ctx.injectionBinder.Inject(v);
+			if (!v.injected) ctx.injectionBinder.Inject(v);
 			var self = new Dictionary<Type, object>();
 			for (Type t = v.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) self[t] = v;
 			for (Type t = v.GetType(); t != typeof(View); t = t.BaseType)
