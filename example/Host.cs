@@ -125,7 +125,12 @@ namespace Example
             Child(root.transform, "TimerStopper").AddComponent<TimerStopperView>();
             Child(root.transform, "Finish").AddComponent<FinishPoint>();
             Child(root.transform, "FailPlane").AddComponent<FailPlane>();
-            for (int i = 1; i <= 3; i++) Child(root.transform, "Coin" + i).AddComponent<CoinView>();
+            for (int i = 1; i <= 3; i++)
+            {
+                var coin = Child(root.transform, "Coin" + i);
+                Child(coin.transform, "Model").AddComponent<Animator>();
+                coin.AddComponent<CoinView>();
+            }
             Child(root.transform, "CheckPoint").AddComponent<Assets.Scripts.Gizmoos.CheckPointGizmo>();
             Child(root.transform, "Ramp").AddComponent<Assets.Scripts.Gizmoos.RampGizmo>();
             Child(root.transform, "RoadConnection").AddComponent<Assets.Scripts.Gizmoos.RoadConnectionGizmo>();

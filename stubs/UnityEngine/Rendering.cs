@@ -99,8 +99,10 @@ namespace UnityEngine
     {
         public WrapMode wrapMode;
         public bool isPlaying { get; private set; }
-        public bool Play() { isPlaying = true; return true; }
-        public bool Play(string animation) { isPlaying = true; return true; }
+        // The clip's end event: a method called on this object's components when a clip is played (no clips run here).
+        public string endEvent;
+        public bool Play() { isPlaying = true; if (!string.IsNullOrEmpty(endEvent)) SendMessageUpwards(endEvent, SendMessageOptions.DontRequireReceiver); return true; }
+        public bool Play(string animation) => Play();
         public void Stop() => isPlaying = false;
     }
 

@@ -28,14 +28,14 @@ namespace Assets.Scripts.Controller.Ad
 			
             // A reward of zero or less means no coins, no alert and no save; only the loader is
             // hidden.
-            if (adService.RewardAmount > 0)
+            if (adService.CurrentRewardAmount > 0)
             {
-                playerModel.CashIn(adService.RewardAmount);
+                playerModel.CashIn(adService.CurrentRewardAmount);
                 dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.CashIn);
 
                 screenModel.Icon = "infoIcon";
                 screenModel.Title = LanguageManager.Instance.GetTextValue("Congrats");
-                screenModel.Description = string.Format(LanguageManager.Instance.GetTextValue("EarnCoinDescription"), adService.RewardAmount);
+                screenModel.Description = string.Format(LanguageManager.Instance.GetTextValue("EarnCoinDescription"), adService.CurrentRewardAmount);
                 screenModel.ButtonLabel = LanguageManager.Instance.GetTextValue("ConfirmButton");
                 screenModel.CancelButtonLabel = string.Empty;
                 // Old callbacks are cleared before setting new ones so a confirm handler left by
