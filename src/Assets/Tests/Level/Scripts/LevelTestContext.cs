@@ -1,4 +1,6 @@
 using Assets.Scripts.Config;
+using Assets.Scripts.Controller.Game;
+using Assets.Scripts.Core.Testing;
 using Assets.Scripts.Controller.Load;
 using strange.extensions.context.api;
 using UnityEngine;
@@ -19,8 +21,12 @@ namespace Assets.Tests.Level.Scripts
         {
             base.mapBindings();
             commandBinder.Unbind(ContextEvent.START);
+            // Typed keys are dispatched as events: "r" restarts the level.
+            mediationBinder.Bind<KeyboardListenerView>().To<KeyboardListenerMediator>();
+            commandBinder.Bind("r").To<RetryCommand>();
             commandBinder.Bind(ContextEvent.START)
                 .InSequence()
+                .To<AddKeyboardListener>()
                 .To<InitTestLevelCommand>()
                 .To<LoadLevelCommand>()
                 .Once();

@@ -38,6 +38,7 @@ namespace Assets.Tests.Screen.Scripts
 			injectionBinder.Bind<IGameModel>().To<GameModel>().ToSingleton();
 			injectionBinder.Bind<IVehicleModel>().To<VehicleModel>().ToSingleton();
 			injectionBinder.Bind<IScreenModel>().To<ScreenModel>().ToSingleton();
+			injectionBinder.Bind<ISceneModel>().To<SceneModel>().ToSingleton();
 
 			// services
 			injectionBinder.Bind<ITrackingService>().To<TestTrackingService>().ToSingleton();
