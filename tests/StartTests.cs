@@ -34,6 +34,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClickSoundPlaysTheAudioSourceAtItsIndexAndTheSavedVolumeIsApplied()
+        {
+            new GameRun().Play("wait 3", "click OnUpgradeClick");
+            Assert.True(GameObject.Find("Main/AudioManager/Click").GetComponent<AudioSource>().isPlaying);
+            Assert.False(GameObject.Find("Main/AudioManager/CashIn").GetComponent<AudioSource>().isPlaying);
+            Assert.Equal(1f, AudioListener.volume);
+        }
+
+        [Fact]
         public void OldSaveKeyIsMovedAndLoaded()
         {
             var run = new GameRun();
