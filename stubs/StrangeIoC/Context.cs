@@ -27,6 +27,13 @@ namespace strange.extensions.context.impl
 	{
 		public Context context;
 
+		void Update()
+		{
+			if (context == null || !context.pendingLaunch) return;
+			context.pendingLaunch = false;
+			context.Launch();
+		}
+
 		protected virtual void OnDestroy()
 		{
 			context?.Remove();
@@ -77,11 +84,18 @@ namespace strange.extensions.context.impl
 			if ((flags & ContextStartupFlags.MANUAL_MAPPING) == 0) Start();
 		}
 
-		/// <summary>Maps bindings, then launches unless MANUAL_LAUNCH.</summary>
+		internal bool pendingLaunch;
+
+		/// <summary>
+		/// Maps bindings; unless MANUAL_LAUNCH, the context view launches it at its first Update, once the
+		/// views of its scene have started (a context without a view launches at once).
+		/// </summary>
 		public Context Start()
 		{
 			mapBindings();
-			if ((flags & ContextStartupFlags.MANUAL_LAUNCH) == 0) Launch();
+			if ((flags & ContextStartupFlags.MANUAL_LAUNCH) != 0) return this;
+			if (contextView is ContextView) pendingLaunch = true;
+			else Launch();
 			return this;
 		}
 
