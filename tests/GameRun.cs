@@ -12,11 +12,14 @@ namespace Game.Tests
     {
         public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
 
+        /// <summary>"" for the game, "level-test" or "screen-test" for the test scenes.</summary>
+        public string Mode = "";
+
         public string Play(params string[] lines)
         {
             Environment.SetEnvironmentVariable("PLAYER_PREFS_FILE", PrefsFile);
             var output = new StringWriter();
-            Host.Start("");
+            Host.Start(Mode);
             foreach (var line in lines) Host.Run(line, output);
             return output.ToString();
         }

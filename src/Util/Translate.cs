@@ -80,9 +80,9 @@ namespace Assets.Scripts.Util
             {
                 _text.text = LanguageManager.Instance.GetTextValue(Key);
                 if (!resized) return;
-                _text.fontSize = (int)(size / rate);
-                _text.resizeTextMaxSize = (int)(maxSize / rate);
-                _text.resizeTextMinSize = (int)(minSize / rate);
+                _text.fontSize = size;
+                _text.resizeTextMaxSize = maxSize;
+                _text.resizeTextMinSize = minSize;
                 resized = false;
             }
         }
