@@ -109,7 +109,7 @@ namespace Example
             for (int i = 1; i <= 12; i++) EngineHost.RegisterScene(i.ToString(), BuildLevel);
         }
 
-        /// <summary>A level along the x axis: start at 0, timer triggers, three coins, the finish at 100.</summary>
+        /// <summary>A level along the x axis: start at 0 facing +x, timer triggers, three coins, the finish at 100.</summary>
         static void BuildLevel(string name)
         {
             var root = new GameObject("Level " + name);
@@ -117,6 +117,7 @@ namespace Example
             root.AddComponent<LevelBootstrap>();
             var level = Child(root.transform, "Level").AddComponent<LevelView>();
             level.StartPoint = Child(root.transform, "StartPoint").transform;
+            level.StartPoint.eulerAngles = new Vector3(0, 90, 0);
             level.StartPoint.gameObject.AddComponent<Assets.Scripts.Gizmoos.StartPointGizmo>();
             level.FinishPoint = Child(root.transform, "FinishPoint").transform;
             level.FinishPoint.position = new Vector3(100, 0, 0);
@@ -187,7 +188,9 @@ namespace Example
 
         static void Click(string[] args, TextWriter output)
         {
-            var button = Active<Button>().FirstOrDefault(b => b.interactable && Calls(b.onClick, args[0], args.Length > 1 ? args[1] : null));
+            var name = args[0].Split('@');   // HANDLER@N: the N-th such button
+            var button = Active<Button>().Where(b => b.interactable && Calls(b.onClick, name[0], args.Length > 1 ? args[1] : null))
+                .Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
             if (button == null) output.WriteLine("no active button calls " + string.Join(" ", args));
             else button.onClick.Invoke();
         }
@@ -199,7 +202,12 @@ namespace Example
             var data = new PointerEventData(EventSystem.current);
             if (args.Length > 2) data.position = new Vector2(float.Parse(args[1], Inv), float.Parse(args[2], Inv));
             if (kind == "down" && target is IPointerDownHandler d) d.OnPointerDown(data);
-            else if (kind == "up" && target is IPointerUpHandler u) u.OnPointerUp(data);
+            else if (kind == "up" && (target is IPointerUpHandler || target is IEndDragHandler))
+            {
+                // Lifting the finger ends the press and, on a wheel, the drag.
+                (target as IPointerUpHandler)?.OnPointerUp(data);
+                (target as IEndDragHandler)?.OnEndDrag(data);
+            }
             else if (kind == "drag" && target is IDragHandler g) g.OnDrag(data);
             else output.WriteLine(args[0] + " takes no " + kind);
         }
@@ -237,6 +245,20 @@ namespace Example
             }
             foreach (var text in Active<Text>()) output.WriteLine(EngineHost.PathOf(text.gameObject) + ": " + text.text);
             foreach (var slider in Active<Slider>()) output.WriteLine(EngineHost.PathOf(slider.gameObject) + " = " + slider.value.ToString(Inv));
+            var car = Active<Collider>().FirstOrDefault(c => c.CompareTag("Player"))?.GetComponentInParent<VehicleController>();
+            if (car != null)
+            {
+                var lights = car.GetComponent<Assets.Scripts.View.Entity.CarLights>();
+                var cam = Camera.main.GetComponent<VehicleCameraController>();
+                output.WriteLine(string.Format(Inv, "car {0}: throttle {1}, brake {2}, steer {3:0.##}, speed {4:0.##}, x {5:0.#}, " +
+                    "engine {6}/{7}, brakes {8}, tires {9}, mass {10}, red {11}, white {12}, camera {13} {14}, time scale {15}",
+                    car.enabled ? "on" : "off", car.throttleInput, car.brakeInput, car.steerInput, car.speed, car.transform.position.x,
+                    car.maxDriveForce, car.forceCurveShape, car.maxBrakeForce, car.tireFriction, car.GetComponent<Rigidbody>().mass,
+                    lights.RedLights[0].enabled ? "on" : "off", lights.WhiteLights[0].enabled ? "on" : "off",
+                    cam.mode, cam.mode == VehicleCameraController.Mode.AttachTo ? "" : cam.smoothFollow.height.ToString(Inv), Time.timeScale));
+            }
+            foreach (var image in Active<Image>())
+                output.WriteLine(EngineHost.PathOf(image.gameObject) + " [image" + (image.sprite ? " " + image.sprite.name : "") + (image.color == Color.white ? "" : " " + image.color) + "]");
         }
 
         static IEnumerable<string> Names(Transform container)

@@ -83,6 +83,7 @@ namespace Assets.Scripts.Config
             mediationBinder.Bind<AudioManager>().To<AudioManagerMediator>();
             mediationBinder.Bind<LoadingScreenView>().To<LoadingScreenMediator>();
             mediationBinder.Bind<SettingsScreenView>().To<SettingsScreenMediator>();
+            mediationBinder.Bind<ExtraSettingsScreenView>().To<ExtraSettingsScreenMediator>();
             mediationBinder.Bind<MobileLogView>().To<MobileLogMediator>();
 
             mediationBinder.Bind<SelectControlScreenView>().To<SelectControlScreenMediator>();

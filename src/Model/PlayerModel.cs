@@ -259,17 +259,17 @@ namespace Assets.Scripts.Model
         }
 
         /// <summary>
-        /// Results is indexed by level index, so results must arrive in index order; a result whose
-        /// index is beyond the next free slot is appended at the wrong position.
+        /// Results[i] holds level i+1 (Index is 1-based), so results must arrive in index order; a
+        /// result whose index is beyond the next free slot is appended at the wrong position.
         /// </summary>
         public void AddResult(LevelResultVo newResult) 
         {
-            if(Results.Count > newResult.Index)
+            if(Results.Count >= newResult.Index)
             {
-                // A stored result is replaced only when the new elapsed time is larger.
-                if(Results[newResult.Index].ElapsedTime < newResult.ElapsedTime)
+                // A stored result is replaced only when the new elapsed time is smaller (faster).
+                if(Results[newResult.Index - 1].ElapsedTime > newResult.ElapsedTime)
                 {
-                    Results[newResult.Index] = newResult;
+                    Results[newResult.Index - 1] = newResult;
                 }
             }
             else

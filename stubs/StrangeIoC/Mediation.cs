@@ -81,11 +81,14 @@ namespace strange.extensions.mediation.impl
 			return false;
 		}
 
-		/// <summary>Injects the view, then adds, injects (view by its types) and registers each bound mediator.</summary>
+		/// <summary>Injects the view and mediates its active child views not yet mediated (a screen's mediator
+		/// talks to its items' mediators), then adds, injects (view by its types) and registers each bound mediator.</summary>
 		internal void Mediate(View v)
 		{
 			v.context = ctx;
 			if (!v.injected) ctx.injectionBinder.Inject(v);
+			foreach (View child in v.GetComponentsInChildren<View>())
+				if (child.context == null) Context.Register(child, true);
 			var self = new Dictionary<Type, object>();
 			for (Type t = v.GetType(); t != typeof(MonoBehaviour); t = t.BaseType) self[t] = v;
 			for (Type t = v.GetType(); t != typeof(View); t = t.BaseType)

@@ -26,7 +26,7 @@ namespace Assets.Scripts.Model.Vo
         }
 
         /// <summary>
-        /// PlayerModel.AddResult keeps the result with the larger elapsed time.
+        /// PlayerModel.AddResult keeps the result with the smaller elapsed time.
         /// </summary>
         public float ElapsedTime
         {
