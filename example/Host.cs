@@ -195,20 +195,23 @@ namespace Example
             else button.onClick.Invoke();
         }
 
+        static bool dragged;
+
         static void Pointer(string kind, string[] args, TextWriter output)
         {
             var target = ActiveOfType(args[0]);
             if (target == null) { output.WriteLine("no active " + args[0]); return; }
             var data = new PointerEventData(EventSystem.current);
             if (args.Length > 2) data.position = new Vector2(float.Parse(args[1], Inv), float.Parse(args[2], Inv));
-            if (kind == "down" && target is IPointerDownHandler d) d.OnPointerDown(data);
+            if (kind == "down" && target is IPointerDownHandler d) { dragged = false; d.OnPointerDown(data); }
             else if (kind == "up" && (target is IPointerUpHandler || target is IEndDragHandler))
             {
-                // Lifting the finger ends the press and, on a wheel, the drag.
+                // Lifting the finger ends the press and, as in Unity, the drag only when one began.
                 (target as IPointerUpHandler)?.OnPointerUp(data);
-                (target as IEndDragHandler)?.OnEndDrag(data);
+                if (dragged) (target as IEndDragHandler)?.OnEndDrag(data);
+                dragged = false;
             }
-            else if (kind == "drag" && target is IDragHandler g) g.OnDrag(data);
+            else if (kind == "drag" && target is IDragHandler g) { dragged = true; g.OnDrag(data); }
             else output.WriteLine(args[0] + " takes no " + kind);
         }
 

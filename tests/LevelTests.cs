@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.Scripts.Config;
 using Xunit;
 
 namespace Game.Tests
@@ -61,6 +62,28 @@ namespace Game.Tests
             Assert.Contains("red off, white on", shows[1]);
             Assert.Contains("throttle 0, brake 0, steer -0.25", shows[2]);
             Assert.Contains("steer 0,", shows[3]);
+        }
+
+        [Fact]
+        public void ATapOnTheWheelWithNoDragLetsItReturnToTheCenter()
+        {
+            GameConfig.SteerRestoreSpeed = 0.05f;   // 5 degrees a frame, so the wheel is still turned when tapped
+            try
+            {
+                var shown = Play("down SteerView2 100 0", "drag SteerView2 100 100", "frames 1", "up SteerView2",
+                    "down SteerView2 100 0", "up SteerView2", "frames 20", "show");
+                Assert.Contains("steer 0,", shown);
+            }
+            finally { GameConfig.SteerRestoreSpeed = 5f; }
+        }
+
+        [Fact]
+        public void AFinishResumedFromPauseIsScoredOnceAndALaterFallKeepsTheSuccessScreen()
+        {
+            var shown = Play("trigger FinishPoint", "key Escape", "frames 1", "click OnResumeClick", "wait 3",
+                "trigger FailPlane", "wait 3", "show");
+            Assert.Contains("screen: SuccessScreen", Last(shown));
+            Assert.Contains("TotalCoinLabel: 60", Last(shown));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Assets.Scripts.Config;
+using Assets.Scripts.Model.Vo;
 using UnityEngine;
 using Xunit;
 
@@ -110,6 +111,27 @@ namespace Game.Tests
             Assert.Contains("Level2/Lock [image]", first);
             Assert.Contains("Level2/NameLabel: 12", next);
             Assert.DoesNotContain("Level3/NameLabel", next);
+        }
+
+        [Fact]
+        public void AFormerlyHighlightedButtonOnAnotherPageCanBeChosen()
+        {
+            // Levels 1 to 10 won (the rate-us panel after level 3 put off), so level 11 on page 2 is
+            // highlighted; back on page 1 its button is level 1.
+            var win = new[] { "trigger FinishPoint", "wait 6", "click OnLaterClick", "frames 1", "click OnNextClick", "wait 3" };
+            var shown = new GameRun().Play(Lines("wait 3", "click OnSelectClick", "wait 1", "click OnPlayClick", "wait 1", "click OnConfirm",
+                "wait 2", Enumerable.Repeat(win, 10).SelectMany(w => w).ToArray(), "click OnPauseClick", "wait 1", "click OnMenuMenuClick",
+                "wait 3", "click OnSelectClick", "wait 1", "click OnPreClick", "click OnLevelSelect@1", "show"));
+            var last = shown.Substring(shown.LastIndexOf("screen:"));
+            Assert.DoesNotContain("Level1/NameLabel: 11", last);
+            Assert.Contains("ContentContainer/Level1 [image (1, 0.8, 0, 1)]", last);
+        }
+
+        [Fact]
+        public void FuelOutOfRangeIsPricedAsAFullOrAnEmptyTank()
+        {
+            Assert.Equal(0, new VehicleStateVo { FuelPercent = 120 }.FuelPrice);
+            Assert.Equal((int)GameConfig.FuelPrice, new VehicleStateVo { FuelPercent = -1 }.FuelPrice);
         }
 
         [Fact]

@@ -104,7 +104,8 @@ namespace Assets.Scripts.Entity
     public IEnumerator ReleaseBrakes()
     {
       yield return new WaitForSeconds(1f);
-      if(!_isSent)
+      // Started by End just before it sets _isSent, so the brakes are released once Success is sent.
+      if(_isSent)
       {
         _brake = false;
         dispatcher.Dispatch(GameEvent.Brake, false);

@@ -35,6 +35,7 @@ namespace Assets.Scripts.Entity
     [Inject] public Garage view { get; set; }
     [Inject] public IVehicleModel vehicleModel { get; set; }
     [Inject] public ISceneModel sceneModel { get; set; }
+    [Inject] public IScreenModel screenModel { get; set; }
     public override void OnRegister()
     {
       dispatcher.AddListener(GameEvent.VehicleChanged, OnVehicleChanged);
@@ -67,7 +68,8 @@ namespace Assets.Scripts.Entity
 
     private void OnAdClosed()
     {
-      view.gameObject.SetActive(true);
+      // Shown again only where OnChangeScreen shows it.
+      view.gameObject.SetActive(screenModel.Current == Enum.GameElement.GarageScreen || screenModel.Current == Enum.GameElement.PhotoScreen);
     }
 
     private void OnChangeScreen(IEvent payload)

@@ -90,7 +90,8 @@ namespace Assets.Scripts.Entity
 
         public void Dispose()
         {
-            StopCoroutine(RevealDots());
+            // RevealDots restarts itself for each dot, so every running pass is stopped.
+            StopAllCoroutines();
         }
 
         #endregion

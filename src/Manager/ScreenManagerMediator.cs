@@ -141,9 +141,10 @@ namespace Assets.Scripts.Manager
                 if (asset == null)
                 {
                     // A missing prefab rebuilds the current screen, whose instance Clean has
-                    // already destroyed. Current and Previous stay unchanged.
+                    // already destroyed. Current and Previous stay unchanged. A current screen that
+                    // is itself missing is not rebuilt again, so the two calls do not loop.
                     var preValue = screenModel.Current;
-                    ChangeScreen(ref preValue);
+                    if (preValue != name) ChangeScreen(ref preValue);
                     return;
                 }
 
@@ -167,10 +168,10 @@ namespace Assets.Scripts.Manager
             catch (System.Exception)
             {
                 // Any failure while loading or instantiating falls back to rebuilding the current
-                // screen.
+                // screen, unless that is the screen that failed.
                 trackingService.Error("Screen loading error.");
                 var preValue = screenModel.Current;
-                ChangeScreen(ref preValue);
+                if (preValue != name) ChangeScreen(ref preValue);
             }
         }
 

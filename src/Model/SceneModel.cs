@@ -96,8 +96,8 @@ namespace Assets.Scripts.Model
             _isBusy = true;
             try
             {
-                // An exception thrown inside the coroutine after its first yield is not caught
-                // here, so _isBusy stays true and queued loads never start.
+                // A failed download is reported by the coroutine itself, which then moves the
+                // queue on.
                 mono.StartCoroutine(LoadBundleWithWww(data));
             }
             catch (Exception e) 
@@ -126,7 +126,9 @@ namespace Assets.Scripts.Model
 
                 if (www.error != null)
                 {
-                    throw new Exception(www.error);
+                    Debug.LogWarning(data.Name + " scene loading problem. " + www.error);
+                    CheckQueue();
+                    yield break;
                 }
 
                 data.Bundle = www.assetBundle;
@@ -143,7 +145,9 @@ namespace Assets.Scripts.Model
                     yield return www.Send();
                     if (www.error != null)
                     {
-                        throw new Exception(www.error);
+                        Debug.LogWarning(data.Name + " scene loading problem. " + www.error);
+                        CheckQueue();
+                        yield break;
                     }
                     data.Bundle = handler.assetBundle;
                     OnLoadCompleted(data);
@@ -160,6 +164,14 @@ namespace Assets.Scripts.Model
 
         void LoadSceneInner(LoadData data)
         {
+            // A bundle path that a queued request for another layer loaded meanwhile is refused,
+            // as LoadScene refuses it, so the two maps stay in step.
+            LoadData loaded;
+            if (_pathDataMap.TryGetValue(data.Path, out loaded) && loaded.Layer != data.Layer)
+            {
+                Debug.LogWarning("Already loaded.");
+                return;
+            }
             // Replacing a layer first unloads whatever scene that layer held.
             Clear(data.Layer);
             Add(data);

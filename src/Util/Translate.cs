@@ -33,11 +33,11 @@ namespace Assets.Scripts.Util
         private void Awake()
         {
             _text = gameObject.GetComponent<Text>();
-            size = _text.fontSize;
-            minSize = _text.resizeTextMinSize;
-            maxSize = _text.resizeTextMaxSize;
             if (_text != null)
             {
+                size = _text.fontSize;
+                minSize = _text.resizeTextMinSize;
+                maxSize = _text.resizeTextMaxSize;
                 // An empty Key falls back to the GameObject name, then to the text authored in the
                 // component.
                 if (Key == string.Empty)
@@ -48,6 +48,12 @@ namespace Assets.Scripts.Util
                 LanguageManager.Instance.OnChangeLanguage += OnLanguageChange;
             }
             SetTranslation();
+        }
+
+        [UsedImplicitly]
+        private void OnDestroy()
+        {
+            LanguageManager.Instance.OnChangeLanguage -= OnLanguageChange;
         }
 
         private void OnLanguageChange(LanguageManager manager)

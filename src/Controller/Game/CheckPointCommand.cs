@@ -35,6 +35,9 @@ namespace Assets.Scripts.Controller.Game
             vehicleModel.Vehicle.transform.GetChild(1).gameObject.SetActive(true);
             Object.Destroy(vehicleModel.Vehicle.transform.GetChild(vehicleModel.Vehicle.transform.childCount - 1).gameObject);
             vehicleModel.Vehicle.SetActive(true);
+            // The fail left the car disabled and the run Completed; both are restored for play.
+            vehicleModel.Enable();
+            gameModel.State = GameState.Playing;
             
             gameModel.LastCheckPoint = null;
             // The race timer goes back to the time stored with the checkpoint.
@@ -44,12 +47,12 @@ namespace Assets.Scripts.Controller.Game
             successCam.enabled = false;
             
             VehicleCameraController vehCam = Camera.main.gameObject.GetComponent<VehicleCameraController>();
-            // Places the camera 10 units behind the level start point and 10 up. A start at
-            // (0,0,0) facing +z gives (0,10,-10).
-            Vector3 target = levelModel.LevelView.StartPoint.position + levelModel.LevelView.StartPoint.forward * -10;
+            // Places the camera 10 units behind the car restored at the checkpoint and 10 up. A car
+            // at (0,0,0) facing +z gives (0,10,-10).
+            Vector3 target = vehicleModel.Vehicle.transform.position + vehicleModel.Vehicle.transform.forward * -10;
             target.y += 10;
             vehCam.transform.position = target;
-            vehCam.transform.LookAt(levelModel.LevelView.StartPoint.position);
+            vehCam.transform.LookAt(vehicleModel.Vehicle.transform.position);
             vehCam.enabled = true;
             
             screenModel.HUDCounter = true;

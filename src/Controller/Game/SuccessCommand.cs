@@ -29,6 +29,10 @@ namespace Assets.Scripts.Controller.Game
 
 		public override void Execute()
 		{
+			// A run is scored once: RetryCommand starts it with a TotalCoin of 0, set below.
+			if (gameModel.LastResult.TotalCoin > 0)
+				return;
+
 			gameModel.LastResult.ElapsedTime = gameModel.CurrentTime;
 
 			int starCount = 1;
@@ -63,6 +67,8 @@ namespace Assets.Scripts.Controller.Game
 
 			// The fail streak resets on any success.
 			playerModel.FailCount = 0;
+			// Completed, as FailedCommand sets it, so a later fail event in this run is ignored.
+			gameModel.State = GameState.Completed;
 
 			dispatcher.Dispatch (ScreenEvent.ChangeScreen, GameElement.SuccessScreen);
             dispatcher.Dispatch (GameEvent.SaveGame);

@@ -50,16 +50,16 @@ namespace Assets.Scripts.Model.Vo
 
             set 
             {
-                // Out-of-range values are clamped to 0..100. Above 100 the price becomes the full
-                // fuel price; for a full tank of exactly 100 the in-range formula gives 0.
+                // Out-of-range values are clamped to 0..100 and priced as a full tank (nothing to
+                // pay) or an empty one (the full fuel price), as the in-range formula prices them.
                 if (value > 100) 
                 {
-                    FuelPrice = (int)GameConfig.FuelPrice;
+                    FuelPrice = 0;
                     _fuelPercent = 100;
                 } 
                 else if(value < 0) 
                 {
-                    FuelPrice = 0;
+                    FuelPrice = (int)GameConfig.FuelPrice;
                     _fuelPercent = 0;
                 } 
                 else 

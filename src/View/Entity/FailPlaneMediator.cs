@@ -11,6 +11,7 @@ namespace Assets.Scripts.View.Entity
     {
         private GameObject _explosion;
         private GameObject _explosionTemplate;
+        private bool _falling;
 
         [Inject]
         public FailPlane view { get; set; }
@@ -40,16 +41,17 @@ namespace Assets.Scripts.View.Entity
         }
 
         /// <summary>
-        /// Falls after the level has ended or failed are ignored, but every trigger entry while
-        /// playing schedules another Wait.
+        /// Falls after the level has ended or failed are ignored, and so are further trigger
+        /// entries while a fall is under way.
         /// </summary>
         private void OnResult()
         {
-            if (gameModel.State != GameState.Playing)
+            if (gameModel.State != GameState.Playing || _falling)
             {
                 return;
             }
 
+            _falling = true;
             Invoke("Wait", 1);
         }
 
@@ -77,6 +79,7 @@ namespace Assets.Scripts.View.Entity
         public void Finish()
         {
             vehicleModel.Vehicle.SetActive(false);
+            _falling = false;
             dispatcher.Dispatch(GameEvent.Failed, FailType.Fall);
         }
 

@@ -92,9 +92,9 @@ namespace Assets.Scripts.View.Entity
         [UsedImplicitly]
         public void ReleaseBrakes()
         {
-            // End sets _isSent before this runs, so this method returns here and the brake state
-            // is never reset by it.
-            if (_isSent)
+            // Invoked by End, which sets _isSent before this runs; the brakes are released once
+            // Success is sent.
+            if (!_isSent)
             {
                 return;
             }

@@ -104,7 +104,7 @@ namespace Assets.Scripts.View.Entity
                 if (_fuelTime > vehicleModel.CurrentVehicle.FuelBurnRate)
                 {
                     playerModel.BurnFuel(vehicleModel.CurrentVehicle.Id);
-                    _fuelTime = 0f;
+                    _fuelTime -= vehicleModel.CurrentVehicle.FuelBurnRate;
                 }
             }
 

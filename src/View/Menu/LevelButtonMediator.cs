@@ -75,6 +75,8 @@ namespace Assets.Scripts.View.Menu
             }
             else if (playerModel.Results.Count >= (view.Index))
             {
+                // A button that was highlighted on another page is cleared, or it stays unclickable.
+                view.Selected = false;
                 view.IsLocked = false;
                 view.StarCount = playerModel.Results[view.Index - 1].StarCount;
             }
@@ -90,7 +92,8 @@ namespace Assets.Scripts.View.Menu
             // The payload is the 1-based index of the level the button represents.
             levelModel.CurrentLevelIndex = (int) payload.data;
             view.Selected = true;
-            if (selected != null)
+            // A button left as the selection from another page is not cleared by its own click.
+            if (selected != null && selected != view)
             {
                 selected.Selected = false;
             }

@@ -64,6 +64,7 @@ namespace Assets.Scripts.View.Menu
 				// An upgrade missing from the state map counts as level 0, so the first price
 				// applies.
 				view.Level = 0;
+				view.Price = upgradeVo.PriceList[0].ToString();
 			}
 		}
 
@@ -101,9 +102,9 @@ namespace Assets.Scripts.View.Menu
 
 		private void OnConfirmPurchase()
 		{
-			// This indexer reads Updrages directly, so the state map is expected to hold an entry
-			// for this type by the time a purchase is confirmed.
-			int currentLevel = playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages[view.Type];
+			// A type missing from the state map counts as level 0, as Init shows it.
+			int currentLevel;
+			playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages.TryGetValue(view.Type, out currentLevel);
 			UpgradeVo updradeVo = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
 
 			// Coins are checked again because the balance can change while the dialog is open.

@@ -34,8 +34,8 @@ namespace Assets.Scripts.View.Panel
 			view.Icon.SetNativeSize();
 			view.ButtonIcon.sprite = Resources.Load<Sprite>("GUI/Sprites/" + screenModel.ButtonIcon);
 
-			// The coin label is only updated on CoinChanged, so it shows no balance until the
-			// first change.
+			// The coin label starts at the current balance and follows each CoinChanged.
+			OnCoinChanged();
 			if(!screenModel.ShowCoin)
 			{
 				view.CoinLabel.transform.parent.gameObject.SetActive(false);

@@ -11,7 +11,7 @@ namespace Assets.Scripts.View.Game.Control
     /// Drag-to-rotate wheel. The angle is measured around the wheel's screen center relative to the
     /// point where the touch went down.
     /// </summary>
-    public class SteerView : EventView, IPointerDownHandler, IDragHandler, IEndDragHandler
+    public class SteerView : EventView, IPointerDownHandler, IDragHandler, IEndDragHandler, IPointerUpHandler
     {
         private bool _state;
         private float _value;
@@ -103,6 +103,14 @@ namespace Assets.Scripts.View.Game.Control
                 return;
             _state = false;
             tempRotation = Vector3.zero;
+        }
+
+        /// <summary>
+        /// A tap with no drag gets no end-drag, so lifting also releases the wheel.
+        /// </summary>
+        public void OnPointerUp(PointerEventData eventData)
+        {
+            OnEndDrag(eventData);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Assets.Scripts.View.Game.Control
     /// Touch steering wheel. It adds the change in the touch's angle around the center on each
     /// frame, clamps the total to ±_maxAngle, and returns at a fixed speed when released.
     /// </summary>
-    public class SteerView2 : EventView, IPointerDownHandler, IDragHandler, IEndDragHandler
+    public class SteerView2 : EventView, IPointerDownHandler, IDragHandler, IEndDragHandler, IPointerUpHandler
     {
         /// <summary>
         /// Touches within 5 px of the center are not used for turning, because their angle jumps
@@ -121,6 +121,14 @@ namespace Assets.Scripts.View.Game.Control
 
 
         public void OnEndDrag(PointerEventData data)
+        {
+            _isHold = false;
+        }
+
+        /// <summary>
+        /// A tap that never passes the drag threshold gets no end-drag, so lifting also releases.
+        /// </summary>
+        public void OnPointerUp(PointerEventData data)
         {
             _isHold = false;
         }

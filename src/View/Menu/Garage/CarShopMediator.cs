@@ -143,6 +143,9 @@ namespace Assets.Scripts.View.Menu.Garage
 		private void OnDisable()
 		{
 			OnRemove();
+			// Kept while hidden, so the shop shows again when the ad that hid it closes; released
+			// when the mediator is removed at destroy.
+			dispatcher.AddListener(AdEvent.AdClosed, OnAdClosed);
 		}
 
 		private IEnumerator TickTime()
@@ -188,7 +191,7 @@ namespace Assets.Scripts.View.Menu.Garage
 		/// <summary>
 		/// The whole shop object is hidden while an ad is open and shown again when it closes;
 		/// because OnEnable and OnDisable call OnRegister and OnRemove, this also drops and re-adds
-		/// every listener.
+		/// every listener but AdClosed, which OnDisable keeps.
 		/// </summary>
 		private void OnAdOpening()
 		{
@@ -303,8 +306,9 @@ namespace Assets.Scripts.View.Menu.Garage
 		/// </summary>
 		public override void OnRemove()
 		{
-			// A fresh TickTime() iterator is passed here, not the one that was started.
-			StopCoroutine(TickTime());
+			// TickTime restarts itself each second, so every running tick is stopped; enabling
+			// again restarts the countdown through OnNetStatusChanged.
+			StopAllCoroutines();
 			view.dispatcher.RemoveListener(CarShopEvent.Buy, OnBuy);
 			view.dispatcher.RemoveListener(CarShopEvent.EarnCoin, OnEarnCoin);
 			view.dispatcher.RemoveListener(CarShopEvent.Previous, OnPrevious);

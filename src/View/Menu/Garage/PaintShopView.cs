@@ -29,9 +29,8 @@ namespace Assets.Scripts.View.Menu.Garage
 		protected override void Start()
 		{
 			base.Start();
-			// The division is an integer division, so the rounding up has no effect: 13 colours
-			// over 6 per page gives 2 pages, not 3.
-			PageCount = Mathf.CeilToInt(ColorList.Length / PageItemCount);
+			// A partial last page counts: 13 colours over 6 per page gives 3 pages.
+			PageCount = Mathf.CeilToInt((float)ColorList.Length / PageItemCount);
 		}
 
 		/// <summary>
@@ -54,11 +53,13 @@ namespace Assets.Scripts.View.Menu.Garage
 		{
 			_pageIndex = index;
 			// Swatches are filled in order from the page's first colour index; page 1 with 6 per
-			// page starts at colour 6.
+			// page starts at colour 6. Swatches past the last colour are hidden on a partial page.
 			var start = _pageIndex*PageItemCount;
 			foreach (Transform t in ContentContainer.transform)
 			{
-				t.GetChild(0).GetComponent<Image>().color = ColorList[start];
+				t.gameObject.SetActive(start < ColorList.Length);
+				if (start < ColorList.Length)
+					t.GetChild(0).GetComponent<Image>().color = ColorList[start];
 				start ++;
 			}
 		}

@@ -58,6 +58,10 @@ namespace Assets.Scripts.View.Menu.Level
                 view.IsLast = true;
                 view.IsLocked = false;
                 view.Selected = true;
+                if (selected != null && selected != view)
+                {
+                    selected.Selected = false;
+                }
                 selected = view;
 
                 // Clearing the flag ends the unlock phase; while it is set, OnClick ignores clicks
@@ -166,8 +170,8 @@ namespace Assets.Scripts.View.Menu.Level
                 {
                     selected.LastLevel();
                 }
-                selected = view;
             }
+            selected = view;
         }
 
         public override void OnRemove()

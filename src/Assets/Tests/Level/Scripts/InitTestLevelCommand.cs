@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -93,6 +94,8 @@ namespace Assets.Tests.Level.Scripts
 			playerModel.CashIn(2000);
 		}
 
+		private static readonly Dictionary<string, XmlSerializer> Serializers = new Dictionary<string, XmlSerializer>();
+
 		private static T ConvertNode<T>(XmlNode node, string rootName) where T : class
 		{
 			// Each vehicle node goes through its own serializer under the root name given, since
@@ -107,7 +110,14 @@ namespace Assets.Tests.Level.Scripts
 
 			XmlRootAttribute root = new XmlRootAttribute { ElementName = rootName, IsNullable = true };
 
-			XmlSerializer ser = new XmlSerializer(typeof(T), root);
+			// A serializer built with a root attribute is not cached by the framework, so it is
+			// kept here and built once per type and root name.
+			XmlSerializer ser;
+			if (!Serializers.TryGetValue(typeof(T) + rootName, out ser))
+			{
+				ser = new XmlSerializer(typeof(T), root);
+				Serializers[typeof(T) + rootName] = ser;
+			}
 			T result = ser.Deserialize(stm) as T;
 			return result;
 		}

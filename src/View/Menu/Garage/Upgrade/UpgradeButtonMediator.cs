@@ -89,9 +89,9 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 			}
 			else
 			{
-				// With no saved entry for this type, the level is shown as 0 but no price is
-				// written to the label.
+				// With no saved entry for this type, the level is shown as 0 with the first price.
 				view.Level = 0;
+				view.Price = currentValue.PriceList[0].ToString();
 			}
 		}
 
@@ -134,9 +134,9 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 
 		private void OnConfirmPurchase()
 		{
-			// This needs the vehicle to be owned and to already have an entry for this upgrade
-			// type; otherwise the lookup fails.
-			int level = playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages[view.Type];
+			// This needs the vehicle to be owned; a type with no entry yet counts as level 0.
+			int level;
+			playerModel.GetVehicleById(vehicleModel.CurrentVehicle.Id).Updrages.TryGetValue(view.Type, out level);
 			UpgradeVo currentValue = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
 
 			// The price is read from the view's level, while the new level is counted from the

@@ -49,6 +49,9 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
         private void OnDisable()
         {
             OnRemove();
+            // Kept while hidden, so the shop shows again when the ad that hid it closes; released
+            // when the mediator is removed at destroy.
+            dispatcher.AddListener(Event.AdEvent.AdClosed, OnAdClosed);
         }
 
         private void OnBack(IEvent payload)
@@ -59,8 +62,8 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
         {
             if (gameObject != null)
             {
-                // Deactivating the object fires OnDisable, which removes these listeners, AdClosed
-                // included, so reactivation cannot come from this mediator.
+                // Deactivating the object fires OnDisable, which removes these listeners but keeps
+                // AdClosed, so the close reactivates the shop.
                 gameObject.SetActive(false);
             }
         }
