@@ -161,8 +161,8 @@ namespace Assets.Scripts.View.End
             if (levelModel.CurrentLevelIndex == levelModel.LevelList.Count)
             {
                 screenModel.Icon = "likeIcon";
-                screenModel.Title = SmartLocalization.LanguageManager.Instance.GetTextValue("Congrats"); ;
-                screenModel.Description = SmartLocalization.LanguageManager.Instance.GetTextValue("GameOver"); ;
+                screenModel.Title = SmartLocalization.LanguageManager.Instance.GetTextValue("Congrats");
+                screenModel.Description = SmartLocalization.LanguageManager.Instance.GetTextValue("GameOver");
                 screenModel.ButtonLabel = SmartLocalization.LanguageManager.Instance.GetTextValue("ConfirmButton");
                 screenModel.CancelButtonLabel = string.Empty;
                 screenModel.ClearCallbacks();

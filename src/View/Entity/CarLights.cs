@@ -1,6 +1,5 @@
 namespace Assets.Scripts.View.Entity
 {
-    using System.Linq;
     using strange.extensions.mediation.impl;
     using UnityEngine;
 
@@ -19,18 +18,14 @@ namespace Assets.Scripts.View.Entity
         {
             if (color == Red)
             {
-                var redLightList = RedLights.ToList();
-
-                foreach (var redLight in redLightList)
+                foreach (var redLight in RedLights)
                 {
                     redLight.enabled = on;
                 }
             }
             else if (color == White)
             {
-                var whiteLightList = WhiteLights.ToList();
-
-                foreach (var whiteLight in whiteLightList)
+                foreach (var whiteLight in WhiteLights)
                 {
                     whiteLight.enabled = on;
                 }

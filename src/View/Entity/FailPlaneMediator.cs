@@ -69,8 +69,8 @@ namespace Assets.Scripts.View.Entity
             _explosion.transform.SetParent(vehicleModel.Vehicle.transform);
             _explosion.transform.position = vehicleModel.Vehicle.transform.position;
 
-            var particleSystemList = _explosion.GetComponent<ParticleSystem>();
-            particleSystemList.Play();
+            var particle = _explosion.GetComponent<ParticleSystem>();
+            particle.Play();
 
             dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Explosion);
             Invoke("Finish", 1);

@@ -13,9 +13,9 @@ namespace Assets.Scripts.View.Entity
 
         public void Clear()
         {
-            foreach (Transform ch in CarHolder)
+            foreach (Transform child in CarHolder)
             {
-                Destroy(ch.gameObject);
+                Destroy(child.gameObject);
             }
         }
     }

@@ -108,10 +108,10 @@ namespace Assets.Scripts.View.Entity
                 }
             }
 
-            var active = _controller.wheelData.Count(wheel => wheel.grounded);
+            var groundedWheels = _controller.wheelData.Count(wheel => wheel.grounded);
             // Any wheel off the ground counts toward stuck time. The check assumes the car has
             // four wheels.
-            if (active < 4)
+            if (groundedWheels < 4)
             {
                 _stuckTime += Time.deltaTime;
                 if (_stuckTime > GameConfig.StuckTime)
@@ -126,7 +126,7 @@ namespace Assets.Scripts.View.Entity
                 _stuckTime = 0f;
             }
         }
-        [UsedImplicitlyAttribute]
+        [UsedImplicitly]
         private void OnApplicationFocus(bool focus)
         {
             // Pauses only a run that is in progress when the app loses focus.

@@ -5,7 +5,6 @@ using Assets.Scripts.View.Game;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
-using AdShowType = Assets.Scripts.Service.AdShowType;
 
 namespace Assets.Scripts.View.Game
 {

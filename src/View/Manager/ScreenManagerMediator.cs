@@ -48,7 +48,7 @@ public class ScreenManagerMediator : EventMediator
 
         // Data must unbox as an int or int-based GameElement; the name doubles as the prefab name
         // under GUI/.
-        var name = (GameElement) (int) payload.data;
+        var name = (GameElement) payload.data;
 
         CreateNewPanel(name);
     }
@@ -89,7 +89,7 @@ public class ScreenManagerMediator : EventMediator
             return;
         }
        
-        var name = (GameElement)(int)payload.data;
+        var name = (GameElement)payload.data;
 
         // Asking for the screen already shown does nothing.
         if (screenModel.Current == name)

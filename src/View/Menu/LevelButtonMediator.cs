@@ -57,7 +57,7 @@ namespace Assets.Scripts.View.Menu
         {
             // Index is 1-based, so buttons with an index past the last level are hidden. With 25
             // levels, index 26 and above are hidden.
-            if ((view.Index) > levelModel.LevelList.Count)
+            if (view.Index > levelModel.LevelList.Count)
             {
                 gameObject.SetActive(false);
                 return;
@@ -73,7 +73,7 @@ namespace Assets.Scripts.View.Menu
                 view.Selected = true;
                 selected = view;
             }
-            else if (playerModel.Results.Count >= (view.Index))
+            else if (playerModel.Results.Count >= view.Index)
             {
                 // A button that was highlighted on another page is cleared, or it stays unclickable.
                 view.Selected = false;

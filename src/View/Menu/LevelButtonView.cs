@@ -4,7 +4,6 @@ using Assets.Scripts.Enum;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using Transform = UnityEngine.Transform;
 
 #endregion
 

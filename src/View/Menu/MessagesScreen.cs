@@ -49,7 +49,7 @@ namespace Assets.Scripts.View.Menu
         public MessagesScreenView view { get; set; }
 
         [Inject]
-        public Model.Message.IMessageModel messageModel { get; set; }
+        public IMessageModel messageModel { get; set; }
 
         public override void OnRegister()
         {

@@ -23,12 +23,12 @@ namespace Assets.Scripts.View.Menu
         {
             var instance = Instantiate(ListItemTemplate);
             var rt = instance.GetComponent<RectTransform>();
-            var h = rt.rect.height;
+            var height = rt.rect.height;
             var space = 20;
             instance.transform.SetParent(Content);
             // Assumes Content holds only rows; for example, with height 100 and a spacing of 20,
             // the third row sits at y = -240.
-            instance.transform.localPosition = new Vector3(0, -(h + space) * (Content.childCount - 1), 0);
+            instance.transform.localPosition = new Vector3(0, -(height + space) * (Content.childCount - 1), 0);
             rt.offsetMin = new Vector2(0, rt.offsetMin.y);
             rt.offsetMax = new Vector2(1, rt.offsetMax.y);
 
@@ -38,15 +38,15 @@ namespace Assets.Scripts.View.Menu
             messageListItem.Status = messageVo.Status;
 
             // Height is n rows plus n-1 gaps; for example, with 3 rows of height 100 it is 340.
-            Content.sizeDelta = new Vector2(Content.sizeDelta.x, h * Content.childCount + space * (Content.childCount - 1));
+            Content.sizeDelta = new Vector2(Content.sizeDelta.x, height * Content.childCount + space * (Content.childCount - 1));
 
         }
         public void Clear()
         {
-            int c = Content.childCount;
+            int count = Content.childCount;
             // Always removes child 0; DestroyImmediate removes it at once, so the next child moves
             // to index 0.
-            for (int i = 0; i < c; i++)
+            for (int i = 0; i < count; i++)
             {
                 DestroyImmediate(Content.GetChild(0).gameObject);
             }

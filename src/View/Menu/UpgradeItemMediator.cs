@@ -70,17 +70,15 @@ namespace Assets.Scripts.View.Menu
 
 		private void OnResult()
 		{
-			UpgradeVo upgradeTypeVo = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
+			UpgradeVo upgradeVo = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
 
 			// PriceList[view.Level] is the price of the next step, since level n costs
 			// PriceList[n].
-			if (playerModel.HasCash(upgradeTypeVo.PriceList[view.Level]))
+			if (playerModel.HasCash(upgradeVo.PriceList[view.Level]))
 			{
 				dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
 
 				string title = LanguageManager.Instance.GetTextValue(view.Type.ToString());
-				UpgradeVo upgradeVo = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
-
 				// The confirm panel reads these screen model fields when it registers, so they are
 				// set before OpenPanel is dispatched.
 				screenModel.OnConfirm = OnConfirmPurchase;

@@ -39,9 +39,9 @@ namespace Assets.Scripts.View.Menu
 			GameObject obj = Instantiate(resource);
 			obj.transform.SetParent(ContentContainer, true);
 			obj.transform.localScale = Vector3.one;
-			RectTransform t = obj.GetComponent<RectTransform>();
+			RectTransform rectTransform = obj.GetComponent<RectTransform>();
 			// Every item is taken to share the width of the last one loaded.
-			width = t.sizeDelta.x;
+			width = rectTransform.sizeDelta.x;
 			float x = padding + _itemCount * (width + padding);
 			// Centers a row of three items, e.g. width 200: offset (120 + 600) / 2 = 360, where
 			// 120 is four 30-unit paddings.

@@ -80,21 +80,20 @@ namespace Assets.Scripts.View.Game.Control
             }
             else if (!Mathf.Approximately(0, _wheelAngle))
             {
-                var tmpf = _wheelFreeSpeed;
                 // A step larger than the angle that remains would overshoot, so the angle snaps to
                 // zero and returns. The rotation is applied on the next frame.
-                if (Mathf.Abs(tmpf) > Mathf.Abs(_wheelAngle))
+                if (Mathf.Abs(_wheelFreeSpeed) > Mathf.Abs(_wheelAngle))
                 {
                     _wheelAngle = 0;
                     return;
                 }
                 if (_wheelAngle > 0)
                 {
-                    _wheelAngle -= tmpf;
+                    _wheelAngle -= _wheelFreeSpeed;
                 }
                 else
                 {
-                    _wheelAngle += tmpf;
+                    _wheelAngle += _wheelFreeSpeed;
                 }
             }
             _wheelRect.eulerAngles = new Vector3(0f,0f, -_wheelAngle);

@@ -40,11 +40,11 @@ namespace Assets.Scripts.View.Menu.Level
             // Finds the shader again by name, which reassigns the material's shader at runtime.
             Range.sharedMaterial.shader = Shader.Find(Range.sharedMaterial.shader.name);
             _tempPos = new Vector3();
-            var v = base.gameObject.GetComponent<Camera>().orthographicSize;
-            var a = base.gameObject.GetComponent<Camera>().aspect;
+            var size = gameObject.GetComponent<Camera>().orthographicSize;
+            var aspect = gameObject.GetComponent<Camera>().aspect;
             // Bounds are shrunk by half the view width (size × aspect) and half the height (size),
             // so the view stays on the map; y gets one unit of slack at each edge.
-            _range = new Vector4(Range.bounds.min.x + v * a, Range.bounds.max.x - v * a, Range.bounds.min.y + v - 1.0f, Range.bounds.max.y - v + 1.0f);
+            _range = new Vector4(Range.bounds.min.x + size * aspect, Range.bounds.max.x - size * aspect, Range.bounds.min.y + size - 1.0f, Range.bounds.max.y - size + 1.0f);
             Camera.SetupCurrent(GetComponent<Camera>());
             transform.eulerAngles = Vector3.zero;
         }

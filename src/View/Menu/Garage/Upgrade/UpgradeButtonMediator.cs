@@ -111,7 +111,6 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 				dispatcher.Dispatch(GameEvent.PlayAudio, AudioClipType.Click);
 
 				string label = LanguageManager.Instance.GetTextValue(view.Type.ToString());
-				UpgradeVo value = vehicleModel.CurrentVehicle.UpdrageMap[view.Type];
 				screenModel.PanelName = PanelName.PurchaseUpgrade;
 				screenModel.ClearCallbacks();
 				screenModel.OnConfirm = OnConfirmPurchase;
@@ -120,9 +119,9 @@ namespace Assets.Scripts.View.Menu.Garage.Upgrade
 					label, view.Level + 1);
 				screenModel.Description = string.Format(
 					LanguageManager.Instance.GetTextValue("UpgradeBuyDescription"),
-					label, view.Level + 1, value.PriceList[view.Level]
+					label, view.Level + 1, currentValue.PriceList[view.Level]
 					);
-				screenModel.ButtonLabel = value.PriceList[view.Level].ToString();
+				screenModel.ButtonLabel = currentValue.PriceList[view.Level].ToString();
 				dispatcher.Dispatch(ScreenEvent.OpenPanel, GameElement.PurchasePanel);
 			}
 			else
