@@ -188,9 +188,9 @@ namespace Example
 
         static void Click(string[] args, TextWriter output)
         {
-            var name = args[0].Split('@');   // HANDLER@N: the N-th such button
-            var button = Active<Button>().Where(b => b.interactable && Calls(b.onClick, name[0], args.Length > 1 ? args[1] : null))
-                .Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
+            var handlerAndIndex = args[0].Split('@');   // HANDLER@N: the N-th such button
+            var button = Active<Button>().Where(b => b.interactable && Calls(b.onClick, handlerAndIndex[0], args.Length > 1 ? args[1] : null))
+                .Skip(handlerAndIndex.Length > 1 ? int.Parse(handlerAndIndex[1]) - 1 : 0).FirstOrDefault();
             if (button == null) output.WriteLine("no active button calls " + string.Join(" ", args));
             else button.onClick.Invoke();
         }
@@ -251,7 +251,7 @@ namespace Example
             var car = Active<Collider>().FirstOrDefault(c => c.CompareTag("Player"))?.GetComponentInParent<VehicleController>();
             if (car != null)
             {
-                var lights = car.GetComponent<Assets.Scripts.View.Entity.CarLights>();
+                var lights = car.GetComponent<CarLights>();
                 var cam = Camera.main.GetComponent<VehicleCameraController>();
                 output.WriteLine(string.Format(Inv, "car {0}: throttle {1}, brake {2}, steer {3:0.##}, speed {4:0.##}, x {5:0.#}, " +
                     "engine {6}/{7}, brakes {8}, tires {9}, mass {10}, red {11}, white {12}, camera {13} {14}, time scale {15}",

@@ -36,7 +36,7 @@ namespace Assets.Scripts.Config
         {
 		}
 
-        public MainContext(MonoBehaviour view, strange.extensions.context.api.ContextStartupFlags flags) : base(view, flags)
+        public MainContext(MonoBehaviour view, ContextStartupFlags flags) : base(view, flags)
         {
 		}
 

@@ -25,8 +25,8 @@ namespace Assets.Scripts.Gizmoos
 
             // Back-facing rays at plus and minus 30 degrees. With forward +z at the origin the tip
             // is (0,0,0.6) and the ends are about (±0.7,0,-0.61).
-            var right = Quaternion.LookRotation(direction) * Quaternion.Euler(0, 180 + arrowHeadAngle, 0) * new Vector3(0, 0, 1);
-            var left = Quaternion.LookRotation(direction) * Quaternion.Euler(0, 180 - arrowHeadAngle, 0) * new Vector3(0, 0, 1);
+            var right = Quaternion.LookRotation(direction) * Quaternion.Euler(0, 180 + arrowHeadAngle, 0) * Vector3.forward;
+            var left = Quaternion.LookRotation(direction) * Quaternion.Euler(0, 180 - arrowHeadAngle, 0) * Vector3.forward;
             Gizmos.DrawRay(positon + direction, right * length);
             Gizmos.DrawRay(positon + direction, left * length);
         }

@@ -26,8 +26,8 @@ namespace Assets.Scripts.Gizmoos
 
             // The head rays point backwards at 30 degrees. With forward +z at the origin the tip
             // is (0,0,0.2) and the ends are about (±0.1,0,0.027).
-            var right = Quaternion.LookRotation(transform.forward) * Quaternion.Euler(0, 180 + arrowHeadAngle, 0) * new Vector3(0, 0, 1);
-            var left = Quaternion.LookRotation(transform.forward) * Quaternion.Euler(0, 180 - arrowHeadAngle, 0) * new Vector3(0, 0, 1);
+            var right = Quaternion.LookRotation(transform.forward) * Quaternion.Euler(0, 180 + arrowHeadAngle, 0) * Vector3.forward;
+            var left = Quaternion.LookRotation(transform.forward) * Quaternion.Euler(0, 180 - arrowHeadAngle, 0) * Vector3.forward;
             Gizmos.DrawRay(transform.position + transform.forward * arrowHeadLength, right * arrowHeadLength);
             Gizmos.DrawRay(transform.position + transform.forward * arrowHeadLength, left * arrowHeadLength);
         }

@@ -202,7 +202,7 @@ namespace Assets.Scripts.Model
             // the freed memory.
             data.Bundle.Unload(true);
             data.Dispose();
-            System.GC.Collect();
+            GC.Collect();
         }
 
         public void ClearLayers(SceneLayer[] layers)

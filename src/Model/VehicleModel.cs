@@ -39,20 +39,20 @@ namespace Assets.Scripts.Model
         /// </summary>
         public void Disable()
         {
-            var c = Vehicle.GetComponent<VehicleController>();
-            c.enabled = false;
+            var vehicleController = Vehicle.GetComponent<VehicleController>();
+            vehicleController.enabled = false;
             Vehicle.GetComponent<Rigidbody>().isKinematic = true;
-            var a = Vehicle.GetComponent<VehicleAudio>();
-            a.enabled = false;
+            var vehicleAudio = Vehicle.GetComponent<VehicleAudio>();
+            vehicleAudio.enabled = false;
         }
 
         public void Enable()
         {
-            var c = Vehicle.GetComponent<VehicleController>();
-            c.enabled = true;
+            var vehicleController = Vehicle.GetComponent<VehicleController>();
+            vehicleController.enabled = true;
             Vehicle.GetComponent<Rigidbody>().isKinematic = false;
-            var a = Vehicle.GetComponent<VehicleAudio>();
-            a.enabled = true;
+            var vehicleAudio = Vehicle.GetComponent<VehicleAudio>();
+            vehicleAudio.enabled = true;
         }
 
         /// <summary>
@@ -160,32 +160,32 @@ namespace Assets.Scripts.Model
         {
             // Expects a VehicleCameraController on the main camera; Driver mode needs a child
             // named "FPView" on the vehicle.
-            var c = Camera.main.gameObject.GetComponent<VehicleCameraController>();
-            var v = Vehicle.GetComponent<VehicleController>();
+            var cameraController = Camera.main.gameObject.GetComponent<VehicleCameraController>();
+            var vehicleController = Vehicle.GetComponent<VehicleController>();
 
             switch(mode) 
             {
                 case CameraMode.Follow:
-                    c.mode = VehicleCameraController.Mode.SmoothFollow;
-                    c.smoothFollow.distance = 9f;
-                    c.smoothFollow.height = 5f;
-                    c.smoothFollow.viewHeightRatio = 0.5f;
-                    c.target = Vehicle.transform;
+                    cameraController.mode = VehicleCameraController.Mode.SmoothFollow;
+                    cameraController.smoothFollow.distance = 9f;
+                    cameraController.smoothFollow.height = 5f;
+                    cameraController.smoothFollow.viewHeightRatio = 0.5f;
+                    cameraController.target = Vehicle.transform;
 
                     break;
 
                 case CameraMode.Top:
-                    c.mode = VehicleCameraController.Mode.SmoothFollow;
-                    c.smoothFollow.distance = 8f;
-                    c.smoothFollow.height = 20f;
-                    c.smoothFollow.viewHeightRatio = 0f;
-                    c.target = Vehicle.transform;
+                    cameraController.mode = VehicleCameraController.Mode.SmoothFollow;
+                    cameraController.smoothFollow.distance = 8f;
+                    cameraController.smoothFollow.height = 20f;
+                    cameraController.smoothFollow.viewHeightRatio = 0f;
+                    cameraController.target = Vehicle.transform;
 
                     break;
 
                 case CameraMode.Driver:
-                    c.mode = VehicleCameraController.Mode.AttachTo;
-                    c.attachTo.attachTarget = v.transform.FindChild("FPView");
+                    cameraController.mode = VehicleCameraController.Mode.AttachTo;
+                    cameraController.attachTo.attachTarget = vehicleController.transform.FindChild("FPView");
 
                     break;
             }

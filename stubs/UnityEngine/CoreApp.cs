@@ -40,11 +40,11 @@ namespace UnityEngine
             Application.Raise(msg, stack, type);
         }
 
-        static string S(object m) => m == null ? "Null" : m.ToString();
-        public static void Log(object message) => Write(LogType.Log, S(message));
+        static string AsText(object m) => m == null ? "Null" : m.ToString();
+        public static void Log(object message) => Write(LogType.Log, AsText(message));
         public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
-        public static void LogWarning(object message) => Write(LogType.Warning, S(message));
-        public static void LogError(object message) => Write(LogType.Error, S(message));
+        public static void LogWarning(object message) => Write(LogType.Warning, AsText(message));
+        public static void LogError(object message) => Write(LogType.Error, AsText(message));
         public static void LogException(Exception e) => Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? "");
     }
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        /// Other parts of the stand-in clear their static state here.
-        internal static event Action Resetting;
-
         public static Vector3 Acceleration { get; set; }
         public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static Vector3 MousePosition { get; set; }
@@ -46,7 +43,6 @@ namespace UnityEngine
             Application.Reset();
             Acceleration = default; MousePosition = default; MouseButton = false;
             Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Resetting?.Invoke();
         }
     }
 }

@@ -30,12 +30,12 @@ namespace UnityEngine
             return b.ToString();
         }
 
-        static Dictionary<string, (char, string)> Data
+        static Dictionary<string, (char type, string value)> Data
         {
             get
             {
                 if (s_Data != null) return s_Data;
-                s_Data = new Dictionary<string, (char, string)>();
+                s_Data = new Dictionary<string, (char type, string value)>();
                 if (File.Exists(FilePath))
                     foreach (var line in File.ReadAllLines(FilePath))
                     {
@@ -50,8 +50,8 @@ namespace UnityEngine
         static bool TryGet(string key, char type, out string value)
         {
             value = null;
-            if (!Data.TryGetValue(key, out var v) || v.Item1 != type) return false;
-            value = v.Item2;
+            if (!Data.TryGetValue(key, out var v) || v.type != type) return false;
+            value = v.value;
             return true;
         }
 
@@ -70,7 +70,7 @@ namespace UnityEngine
             var path = FilePath;
             var dir = Path.GetDirectoryName(Path.GetFullPath(path));
             if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            File.WriteAllLines(path, Data.Select(kv => Esc(kv.Key) + "\t" + kv.Value.Item1 + "\t" + Esc(kv.Value.Item2)));
+            File.WriteAllLines(path, Data.Select(kv => Esc(kv.Key) + "\t" + kv.Value.type + "\t" + Esc(kv.Value.value)));
         }
 
         internal static void Reset() => s_Data = null;

@@ -14,8 +14,8 @@ namespace Assets.Scripts.Controller.Base
         public override void Execute()
         {
             // GarageCamera is checked before RouteCamera; the first one found wins.
-            var carCam = GameObject.Find("GarageCamera");
-            if (carCam != null)
+            var garageCam = GameObject.Find("GarageCamera");
+            if (garageCam != null)
             {
                 screenModel.Canvas.worldCamera = null;
                 return;

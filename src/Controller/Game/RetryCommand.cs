@@ -90,7 +90,7 @@ namespace Assets.Scripts.Controller.Game
 			vehicleController.tireFriction = tiresUpgrade.PropertyValues[0].List[playerVehicle.Updrages[UpgradeType.Tires]];
 
 			// mass
-			vehicleController.gameObject.GetComponent<Rigidbody>().mass = (float)vehicleModel.CurrentVehicle.Mass;
+			vehicleController.gameObject.GetComponent<Rigidbody>().mass = vehicleModel.CurrentVehicle.Mass;
 
 			//steer angle
 			vehicleController.maxSteerAngle = GameConfig.TireMaxAngle;

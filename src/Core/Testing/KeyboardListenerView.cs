@@ -10,7 +10,7 @@ namespace Assets.Scripts.Core.Testing
     {
         private void Update()
         {
-            if(Input.anyKeyDown == false)
+            if(!Input.anyKeyDown)
                 return;
             
             // Keys that type nothing, such as arrows, leave inputString empty and are skipped.

@@ -75,11 +75,10 @@ namespace Assets.Scripts.Service.Ad {
 		/// </summary>
 		public int GetTime()
 		{
-		    DateTime d1 = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-		    TimeSpan ts = DateTime.UtcNow - d1;
+		    DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+		    TimeSpan ts = DateTime.UtcNow - epoch;
 		 
-		    int seconds = (int)ts.TotalSeconds;
-		    return seconds;
+		    return (int)ts.TotalSeconds;
 		}
 
 		public void Init()
@@ -116,8 +115,7 @@ namespace Assets.Scripts.Service.Ad {
 		{
 			// Runs the wait as a coroutine on the context view, so the reloads and the AdClosed
 			// event run on Unity's main thread.
-			MonoBehaviour mo = contextView.GetComponent<ContextView>();
-			mo.StartCoroutine(OnCheckIsClosed());
+			contextView.GetComponent<ContextView>().StartCoroutine(OnCheckIsClosed());
 		}
 
 		IEnumerator OnCheckIsClosed()

@@ -118,8 +118,7 @@ namespace Assets.Tests.Level.Scripts
 				ser = new XmlSerializer(typeof(T), root);
 				Serializers[typeof(T) + rootName] = ser;
 			}
-			T result = ser.Deserialize(stm) as T;
-			return result;
+			return ser.Deserialize(stm) as T;
 		}
 	}
 }
